@@ -1,0 +1,61 @@
+using UnityEngine;
+using StartApp;
+
+public class Adzone : MonoBehaviour
+{
+
+    public Adzone()
+    {
+    }
+
+    void Start()
+    {
+		if(AdNetworkControl.DefaultAdNetwork== AdNetworkControl.AdNetwork.Startapp ){
+			StartAppWrapper.loadAd ();
+		}else if(AdNetworkControl.DefaultAdNetwork== AdNetworkControl.AdNetwork.Admob ){
+			
+		}
+    }
+	private void ReklamiGoster(){
+		if(AdNetworkControl.DefaultAdNetwork== AdNetworkControl.AdNetwork.Startapp ){
+			StartAppWrapper.showAd();
+			StartAppWrapper.loadAd();
+		}else if(AdNetworkControl.DefaultAdNetwork== AdNetworkControl.AdNetwork.Admob ){
+			AdmobControl.ShowInsterstitial();
+		}
+	}
+	private bool flag = true;
+	private bool flag_2=true;
+	public bool StartPoint;
+
+	void OnTriggerEnter(Collider other)
+	{
+		if (flag == true) {
+			if(StartPoint==true){
+				if (!PlayerPrefs.HasKey ("StartAdCount")) {
+					PlayerPrefs.SetInt ("StartAdCount", 0);
+				}
+
+				if (PlayerPrefs.GetInt ("StartAdCount") % 3 == 1) {
+					ReklamiGoster ();
+				}
+				PlayerPrefs.SetInt ("StartAdCount",PlayerPrefs.GetInt ("StartAdCount") +1);
+			}
+
+			flag = false;
+		}
+		if (flag_2 == true) {
+			if(StartPoint==false){
+				if (!PlayerPrefs.HasKey ("StartAdCount_2")) {
+					PlayerPrefs.SetInt ("StartAdCount_2", 0);
+				}
+
+				if (PlayerPrefs.GetInt ("StartAdCount_2") % 2 == 0) {
+					ReklamiGoster ();
+				}
+			}
+
+			flag_2 = false;
+		}
+	}
+}

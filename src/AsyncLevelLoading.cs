@@ -1,0 +1,23 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class AsyncLevelLoading : MonoBehaviour
+{
+    private AsyncOperation _async;
+    void Start()
+    {
+        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("151ftz");
+        StartCoroutine(LoadScene());
+    }
+    IEnumerator LoadScene()
+    {
+        Application.LoadLevel(3);
+        yield return new WaitForSeconds(1);
+        
+    }
+    private void Update()
+    {
+        int a = (int)Time.deltaTime;
+    }
+}

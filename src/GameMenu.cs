@@ -1,0 +1,144 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameMenu : MonoBehaviour
+{
+    const float IntervalTime = 5f;                          //间隔时间
+
+    public Button _btnAboutUs;
+    public Button _btnExit;
+    public GameObject _aboutUsPanel;
+
+    private float _intertalTime = 0;
+    private bool _canCount = false;
+
+    void Awake()
+    {
+        if (PlayerPrefs.GetInt("cfie6n") == 0)
+        {
+            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("cfie6n");
+            PlayerPrefs.SetInt("cfie6n", 1);
+        }
+
+        if (!PlayerPrefs.HasKey("Guide"))
+        {
+            PlayerPrefs.SetInt("Guide", 0);//0 english 1 chines  2indo
+        }
+        PlayerPrefs.Save();
+        PlayerData.Instace.Build();
+    }
+
+    void Start()
+    {
+        QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("hl39hq");
+        if (PlayerPrefs.GetInt("Guide") == 0)//0 english 1 chines  2indo
+        {
+            I2.Loc.LocalizationManager.CurrentLanguage = ""+" English";
+        }
+        QiXunSdkManager.Instance.CurQiXunSdk.Getmsg();
+    }
+    public void StartLevel()
+    {
+        
+        if (PlayerPrefs.GetInt("q70de6", 0) == 0)
+        {
+            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("q70de6");
+            PlayerPrefs.SetInt("q70de6", 1);
+            Debug.Log("开始游戏");
+            PlayerPrefs.Save();
+        }
+     
+        QiXunSdkManager.Instance.ShowInterstitial(QiXunSdk.PAGE_PAUSE, QiXunSdkManager.INTERSECT_CUSTOM_PAUSE, null);
+        Time.timeScale = 1;
+        Application.LoadLevel(4);
+        GameObject.Find("Camera").GetComponent<AudioSource>().Play();
+    }
+    public void ExitGame()
+    {
+        if (_intertalTime == 0)
+        {
+            _canCount = true;
+        }
+        else if (_intertalTime < IntervalTime)
+        {
+            if (PlayerPrefs.GetInt("NoAds") == 0)
+            {
+
+                QiXunSdkManager.Instance.CurQiXunSdk.ShowExit();
+
+            }
+            else
+            {
+                Application.Quit();
+            }
+
+            _canCount = false;
+            _intertalTime = 0;
+        }
+
+    }
+
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (_intertalTime == 0)
+            {
+                _canCount = true;
+            }
+            else if (_intertalTime < IntervalTime)
+            {
+                if (PlayerPrefs.GetInt("NoAds") == 0)
+                {
+                    QiXunSdkManager.Instance.CurQiXunSdk.ShowExit();
+                }
+                else
+                {
+                    Application.Quit();
+                }
+
+                _canCount = false;
+                _intertalTime = 0;
+            }
+        }
+        if (_canCount)
+        {
+            _intertalTime += Time.deltaTime;
+        }
+        if (_intertalTime > IntervalTime)
+        {
+            _canCount = false;
+            _intertalTime = 0;
+        }
+    }
+
+    public void ExitGames()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            QiXunSdkManager.Instance.CurQiXunSdk.ShowExit();
+        }
+    }
+
+    void CheckToShowAboutUs()
+    {
+
+        if (LorroFenAdManager.Instance.CanShowSwich("kefu"))
+        {
+            _btnAboutUs.gameObject.SetActive(true);
+        }
+        else
+        {
+            _btnAboutUs.gameObject.SetActive(false);
+        }
+    }
+
+    public void OnClick_btnAboutUs()
+    {
+        _aboutUsPanel.SetActive(true);
+    }
+
+    public void WatchVideo()
+    {
+    }
+}

@@ -1,0 +1,145 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+/// <summary>
+/// Level rules: places coins on random checkpoints, counts down the time and decides between win
+/// and lose.
+/// </summary>
+public class GameSettings : MonoBehaviour
+{
+
+    public GameObject coin;
+    public int perLevelCoinCount;
+    public int perLevelTime;
+    int gameCoinCount;
+    float gameTimeLeft;
+    int gameLevel = 1;
+    GameObject[] checkPoints;
+    GameObject[] coins;
+    int leftCoinCount;
+    public GameObject endMessage;
+    public GameObject endGui;
+
+    void Awake()
+    {
+        // The level comes from the saved key and defaults to 1 on the first run.
+        if (PlayerPrefs.HasKey("Level"))
+        {
+            gameLevel = PlayerPrefs.GetInt("Level");
+
+        }
+        else
+        {
+            gameLevel = 1;
+        }
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        // Example: level 3 with perLevelCoinCount 2 and perLevelTime 10 asks for 6 coins and gives
+        // 60 seconds.
+        gameCoinCount = gameLevel * perLevelCoinCount;
+        gameTimeLeft = gameCoinCount * perLevelTime;
+        checkPoints = GameObject.FindGameObjectsWithTag("CheckPoint");
+
+
+        // Draws gameCoinCount random checkpoint indices and keeps only distinct ones. Repeated
+        // draws are dropped, so fewer coins than requested may spawn, and never more than there
+        // are checkpoints.
+        List<int> temp = new List<int>();
+        for (int i = 0; i < gameCoinCount; i++)
+        {
+            int tempRandom = Random.Range(0, checkPoints.Length);
+            if (!temp.Contains(tempRandom))
+            {
+                temp.Add(tempRandom);
+            }
+        }
+        for (int i = 0; i < temp.Count; i++)
+        {
+            Instantiate(coin, checkPoints[temp[i]].transform.position, checkPoints[temp[i]].transform.rotation);
+        }
+    }
+
+    IEnumerator WaitAndPrint(float waitTime)
+    {
+        yield return new WaitForSeconds(waitTime);
+        print("WaitAndPrint " + Time.time);
+        AudioListener.pause = false;
+        Application.LoadLevel("NewWorld");
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Coins are counted by tag every frame, so a coin counts as collected only once it has
+        // been destroyed.
+        coins = GameObject.FindGameObjectsWithTag("Coin");
+        leftCoinCount = coins.Length;
+
+        // The banner shows only while fewer than 3 coins remain, and never on level 1.
+        if (leftCoinCount < 3 && gameLevel != 1)
+        {
+            if (AdNetworkControl.DefaultAdNetwork == AdNetworkControl.AdNetwork.Startapp)
+            {
+                StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP);
+            }
+            else if (AdNetworkControl.DefaultAdNetwork == AdNetworkControl.AdNetwork.Admob)
+            {
+                AdmobControl.ShowBanner();
+            }
+        }
+        else
+        {
+            if (AdNetworkControl.DefaultAdNetwork == AdNetworkControl.AdNetwork.Startapp)
+            {
+                StartApp.StartAppWrapper.removeBanner(StartApp.StartAppWrapper.BannerPosition.BOTTOM);
+            }
+            else if (AdNetworkControl.DefaultAdNetwork == AdNetworkControl.AdNetwork.Admob)
+            {
+                AdmobControl.HideBanner();
+            }
+        }
+
+
+        // Running out of time is checked before the empty coin count. Both endings pause audio and
+        // reload the scene after 3 seconds, but only a win saves the next level.
+        if (gameTimeLeft <= 0)
+        {
+            endGui.SetActive(false);
+            endMessage.SetActive(true);
+            endMessage.GetComponentInChildren<Text>().text = "You Lose!";
+
+            gameTimeLeft = 0;
+            AudioListener.pause = true;
+            StartCoroutine(WaitAndPrint(3.0F));
+        }
+        else if (gameTimeLeft != 0 && coins.Length == 0)
+        {
+            endGui.SetActive(false);
+            endMessage.SetActive(true);
+            endMessage.GetComponentInChildren<Text>().text = "Excellent!";
+            PlayerPrefs.SetInt("Level", gameLevel + 1);
+            AudioListener.pause = true;
+            StartCoroutine(WaitAndPrint(3.0F));
+        }
+        // The countdown uses scaled time, so lowering Time.timeScale slows or freezes it.
+        gameTimeLeft -= Time.deltaTime;
+        
+    }
+
+    void OnGUI()
+    {
+        GUI.color = new Color32(255, 255, 255, 200);
+        GUI.contentColor = Color.white;
+        GUI.skin.box.fontSize = GUI.skin.label.fontSize = 16;
+        // Positions are integer fractions of the screen. On a 1300 px wide screen the time box
+        // starts at x = 1300 * 9 / 26 = 450.
+        GUI.Box(new Rect(Screen.width * 9 / 26, Screen.height * 12 / 14, Screen.width / 6, Screen.height / 12), "Time: " + gameTimeLeft.ToString("0"));
+        GUI.skin.box.fontSize = GUI.skin.label.fontSize = 16;
+        GUI.Box(new Rect(Screen.width * 14 / 26, Screen.height * 12 / 14, Screen.width / 9, Screen.height / 12), "Coin:" + leftCoinCount);
+    }
+}

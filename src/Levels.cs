@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Levels : MonoBehaviour {
+
+    public int level;
+	void Awake()
+    {
+        // Locks the button while the saved level is below this one. Level 1 is always open,
+        // including before any save, when GetInt returns 0.
+        if ((PlayerPrefs.GetInt("Level") < level) && (level!=1))
+        {
+            gameObject.GetComponentInChildren<UnityEngine.UI.Text>().text = "X";
+            gameObject.GetComponent<UnityEngine.UI.Image>().color = Color.red;
+            gameObject.GetComponent<UnityEngine.UI.Button>().enabled = false;
+        }
+    }
+   /// <summary>
+   /// Saves the chosen level so GameSettings reads it when the scene loads.
+   /// </summary>
+   public void LoadLevel()
+    {
+        PlayerPrefs.SetInt("Level", level);
+        Application.LoadLevel("NewWorld");
+    }
+
+}
