@@ -17,6 +17,7 @@ public class AboutAsPanel : MonoBehaviour
 
     void Start()
     {
+		LorroFenAdManager.Instance.GetAppVersionName();
 		textVersion.text = PlayerData.VersionName;//给版本赋值 注脚 
     }
 
@@ -32,12 +33,14 @@ public class AboutAsPanel : MonoBehaviour
 	}
 	public void OnClick_qqButtonn() {//qq按钮
 		string postData = "10000000";
+		LorroFenAdManager.Instance.SkipQQ(postData);
 	}
 	public void OnClick_emailButton() {//发送邮件
-		
+		LorroFenAdManager.Instance.OpenEmail();
 	}
 	public void OnClick_phoneButton() {//拨打电话
 		string postData = "000000000000";
+		LorroFenAdManager.Instance.CallPhone(postData);
 	}
 	
 	public void OnClick_backButton() {//返回按钮

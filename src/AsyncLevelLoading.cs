@@ -7,7 +7,7 @@ public class AsyncLevelLoading : MonoBehaviour
     private AsyncOperation _async;
     void Start()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("151ftz");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("151ftz");
         StartCoroutine(LoadScene());
     }
     IEnumerator LoadScene()

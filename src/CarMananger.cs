@@ -56,7 +56,7 @@ public class CarMananger : MonoBehaviour {
 	private int second=300;
 
 	void Awake(){
-		AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("3eazfl");//统计事件名字。
+		LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("3eazfl");//统计事件名字。
 		if(PlayerPrefs.GetInt("Guide")==0){
 			GuidePlane.gameObject.SetActive(true);
 		}
@@ -81,8 +81,8 @@ public class CarMananger : MonoBehaviour {
 	void Update () {
 			if (Input.GetKeyDown (KeyCode.Escape)) {
 			if(PlayerPrefs.GetInt("NoAds")==0){
-				AlneNorSdkManager.Instance.ShowInterstitial(AlneNorSdk.PAGE_EXIT,AlneNorSdkManager.INTERSECT_CUSTOM_STARTLEVEL,null);
-				AlneNorSdkManager.Instance.CurAlneNorSdk.ShowExit();
+				LorroFenAdManager.Instance.ShowInterstitial(LorroFenSdk.PAGE_EXIT);
+				LorroFenSdkManager.Instance.CurLorroFenSdk.ShowExit();
 				}else{
 					Application.Quit ();
 				}
@@ -90,7 +90,7 @@ public class CarMananger : MonoBehaviour {
 		//安卓功能 的返回 按键控制。
 		IsShowUseBtn();
 
-		if(AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN)){
+		if(LorroFenAdManager.Instance.HaveVideo(LorroFenSdk.PAGE_MAIN)){
 			if(CurCoolSecond>0){
 				UseButton.interactable=false;
 				UseButton.transform.GetChild(0).gameObject.SetActive(false);
@@ -135,10 +135,10 @@ public class CarMananger : MonoBehaviour {
 		SwitchIsUseData();
 		switch (index) {
 		case 1:
-			AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("puets7");
+			LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("puets7");
 			break;
 		case 2:
-			AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("nx0o9o");
+			LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("nx0o9o");
 			break;
 		default:
 		break;
@@ -225,16 +225,16 @@ public class CarMananger : MonoBehaviour {
 	}
 
 	public void UseCarBtnClick(){//使用按钮
-		AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("msfhcz");
+		LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("msfhcz");
 		if(PlayerPrefs.GetInt("UseCarCount",3)>0){
-			AlneNorAdManager.Instance.PlayVideo(1,AlneNorSdk.PAGE_MAIN,delegate (int onFinish){
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("y01mlg");
+			LorroFenAdManager.Instance.PlayLorroFenVideo(1,LorroFenSdk.PAGE_MAIN,delegate (int onFinish){
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("y01mlg");
 				PlayerData.Instace.DemoSuccess();
 				PlayerPrefs.SetInt("Caruse"+index,1);
 				PlayerPrefs.Save();
 				PlayerPrefs.SetInt ("LastFreeGoldDay",GetTimeNowTimeStamp());
 				Application.LoadLevel (1);
-			});
+			}, null);
 		}
 	}
     
@@ -263,10 +263,10 @@ public class CarMananger : MonoBehaviour {
 	public void BuyCarBtnClick(){
 		switch (index) {
 		case 1:
-			AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("x0kw9c");
+			LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("x0kw9c");
 			break;
 		case 2:
-			AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("mkgo8u");
+			LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("mkgo8u");
 			break;
 		default:
 			break;
@@ -284,10 +284,10 @@ public class CarMananger : MonoBehaviour {
 			LockLose ();
 			IsHaveCar (true);
 			if (index == 1) {
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("gueh1e");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("gueh1e");
 			}
 			if (index == 2) {
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("n7nxkc");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("n7nxkc");
 			}
 		} else if (CarMoney [index] - PlayerPrefs.GetInt ("MyCoins") > 0) {
 			IsHaveCar (false);

@@ -67,6 +67,9 @@ public class CarToPoint : MonoBehaviour
 
             Car[CarMananger.Instance.index].transform.position = LevelStartPoint.transform.position;
             Car[CarMananger.Instance.index].transform.rotation = LevelStartPoint.transform.rotation;
+            ResurgenceDate.Instance.ResurrectionPosition = LevelStartPoint.transform.position;
+            ResurgenceDate.Instance.ResurrectionRotation = LevelStartPoint.transform.rotation;
+            GameManager.instance.runTime = 0;
             LevelFinishPoint = GameObject.Find("LevelPoints/Level_" + ToLevel + "/FinishPoint");
             Cube.transform.position = LevelFinishPoint.transform.position;
             Cube.transform.rotation = LevelFinishPoint.transform.rotation;
@@ -80,6 +83,11 @@ public class CarToPoint : MonoBehaviour
 
     void Update()
     {
+        if (flagGameWin && flagGameOver)
+        {
+            GameManager.instance.runTime += Time.deltaTime;
+        }
+
         if (Input.GetKeyUp(KeyCode.Escape) && flagGameWin && flagGameOver)
         {
             if (!PanelBack.activeSelf)
@@ -97,7 +105,7 @@ public class CarToPoint : MonoBehaviour
 
     public void Pause()
     {
-        QiXunSdkManager.Instance.CurQiXunSdk.ShowBanner(QiXunSdk.TOP, QiXunSdk.PAGE_PAUSE);
+        LorroFenSdkManager.Instance.CurLorroFenSdk.ShowBanner(LorroFenSdk.TOP, LorroFenSdk.PAGE_PAUSE);
         PanelBack.SetActive(true);
         Time.timeScale = 0.01f;
     }
@@ -156,17 +164,17 @@ public class CarToPoint : MonoBehaviour
 
         if (ToLevel == 1)
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("4wyqpp");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("4wyqpp");
 
         }
         else if (ToLevel == 2)
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("5gm9rc");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("5gm9rc");
 
         }
         else if (ToLevel == 3)
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("1xwv5y");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("1xwv5y");
 
         }
     }
@@ -202,21 +210,21 @@ public class CarToPoint : MonoBehaviour
 
         if (ToLevel == 1)
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("yanbvd");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("yanbvd");
         }
         else if (ToLevel == 2)
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("ubahjs");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("ubahjs");
         }
         else if (ToLevel == 3)
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("inmu6i");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("inmu6i");
         }
     }
 
     public void Next()
     {
-        QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("78e49v");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("78e49v");
         if (CarMananger.Instance.index == 3 || PlayerPrefs.GetInt("Caruse" + CarMananger.Instance.index, 0) == 1)
         {
             if (PlayerPrefs.GetInt("Car0", 0) == 3)
@@ -239,7 +247,7 @@ public class CarToPoint : MonoBehaviour
 
         if (PlayerPrefs.GetInt("FailedCount", 0) == 2 || PlayerPrefs.GetInt("SuccessCount", 0) == 2)
         {
-            QiXunSdkManager.Instance.ShowInterstitial(QiXunSdk.PAGE_PAUSE, QiXunSdkManager.INTERSECT_CUSTOM_PAUSE, null);
+            LorroFenAdManager.Instance.ShowInterstitial(LorroFenSdk.PAGE_PAUSE);
         }
 
         if (PlayerPrefs.GetInt("FailedCount", 0) >= 2)
@@ -271,8 +279,8 @@ public class CarToPoint : MonoBehaviour
 
     public void Retry()
     {
-        QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("4igabq");
-        QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("rw37v6");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("4igabq");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("rw37v6");
 
         if (CarMananger.Instance.index == 3 || PlayerPrefs.GetInt("Caruse" + CarMananger.Instance.index, 0) == 1)
         {
@@ -302,7 +310,7 @@ public class CarToPoint : MonoBehaviour
 
         if (PlayerPrefs.GetInt("FailedCount", 0) == 2 || PlayerPrefs.GetInt("SuccessCount", 0) == 2)
         {
-            QiXunSdkManager.Instance.ShowInterstitial(QiXunSdk.PAGE_PAUSE, QiXunSdkManager.INTERSECT_CUSTOM_PAUSE, null);
+            LorroFenAdManager.Instance.ShowInterstitial(LorroFenSdk.PAGE_PAUSE);
         }
 
         if (PlayerPrefs.GetInt("FailedCount", 0) >= 2)
@@ -324,10 +332,10 @@ public class CarToPoint : MonoBehaviour
 
     public void NowRetry()
     {
-        QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("k4nqc4");
-        QiXunAdManager.Instance.PlayVideo(1, QiXunSdk.PAGE_MAIN, (onFinish) =>
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("k4nqc4");
+        LorroFenAdManager.Instance.PlayLorroFenVideo(1, LorroFenSdk.PAGE_MAIN, (onFinish) =>
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("n3db8m");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("n3db8m");
             if (CarMananger.Instance.index == 3 || PlayerPrefs.GetInt("Caruse" + CarMananger.Instance.index, 0) == 1)
             {
                 if (PlayerPrefs.GetInt("Car0", 0) == 3)
@@ -354,17 +362,17 @@ public class CarToPoint : MonoBehaviour
             PlayerPrefs.SetInt("IsHaveWatch", 1);
             PlayerPrefs.Save();
             Time.timeScale = 1;
-        });
+        }, null);
     }
 
     public void WatchVieoForNext()
     {
 
-        QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("rv0in5");
-        QiXunAdManager.Instance.PlayVideo(1, QiXunSdk.PAGE_MAIN, (onFinish) =>
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("rv0in5");
+        LorroFenAdManager.Instance.PlayLorroFenVideo(1, LorroFenSdk.PAGE_MAIN, (onFinish) =>
         {
 
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("z9b95g");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("z9b95g");
             if (CarMananger.Instance.index == 3 || PlayerPrefs.GetInt("Caruse" + CarMananger.Instance.index, 0) == 1)
             {
                 if (PlayerPrefs.GetInt("Car0", 0) == 3)
@@ -395,15 +403,15 @@ public class CarToPoint : MonoBehaviour
             }
             PlayerPrefs.SetInt("IsHaveWatch", 1);
             PlayerPrefs.Save();
-        });
+        }, null);
     }
 
 
 
     public void ExitToStart()
     {
-        QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("1ih6n9");
-        QiXunSdkManager.Instance.ShowInterstitial(QiXunSdk.PAGE_PAUSE, QiXunSdkManager.INTERSECT_CUSTOM_PAUSE, null);
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("1ih6n9");
+        LorroFenAdManager.Instance.ShowInterstitial(LorroFenSdk.PAGE_PAUSE);
         Time.timeScale = 1;
 
         Application.LoadLevel(1);

@@ -170,7 +170,7 @@ public class ExtendedButtonControls : MonoBehaviour {
 
     public void btnMoreGames()
     {
-        
+        Application.OpenURL("https://play.google.com/store/apps/developer?id=" + PublisherName);
     }
 
 

@@ -7,7 +7,7 @@ public class FailedPanel : MonoBehaviour {
 	void Start () {
         // Relies on child order: children 0 and 1 show when a video is ready, and child 2 shows
         // when none is.
-        if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN)) {
+        if (LorroFenAdManager.Instance.HaveVideo(LorroFenSdk.PAGE_MAIN)) {
             WatchButton.interactable = true;
             WatchButton.transform.GetChild(0).gameObject.SetActive(true);
             WatchButton.transform.GetChild(1).gameObject.SetActive(true);

@@ -16,7 +16,7 @@ public class GameMenu : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("cfie6n") == 0)
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("cfie6n");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("cfie6n");
             PlayerPrefs.SetInt("cfie6n", 1);
         }
 
@@ -30,25 +30,26 @@ public class GameMenu : MonoBehaviour
 
     void Start()
     {
-        QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("hl39hq");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("hl39hq");
         if (PlayerPrefs.GetInt("Guide") == 0)//0 english 1 chines  2indo
         {
             I2.Loc.LocalizationManager.CurrentLanguage = ""+" English";
         }
-        QiXunSdkManager.Instance.CurQiXunSdk.Getmsg();
+        LorroFenSdkManager.Instance.CurLorroFenSdk.Getmsg();
+        CheckToShowAboutUs();
     }
     public void StartLevel()
     {
         
         if (PlayerPrefs.GetInt("q70de6", 0) == 0)
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.TrackEvent("q70de6");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("q70de6");
             PlayerPrefs.SetInt("q70de6", 1);
             Debug.Log("开始游戏");
             PlayerPrefs.Save();
         }
      
-        QiXunSdkManager.Instance.ShowInterstitial(QiXunSdk.PAGE_PAUSE, QiXunSdkManager.INTERSECT_CUSTOM_PAUSE, null);
+        LorroFenAdManager.Instance.ShowInterstitial(LorroFenSdk.PAGE_PAUSE);
         Time.timeScale = 1;
         Application.LoadLevel(4);
         GameObject.Find("Camera").GetComponent<AudioSource>().Play();
@@ -64,7 +65,7 @@ public class GameMenu : MonoBehaviour
             if (PlayerPrefs.GetInt("NoAds") == 0)
             {
 
-                QiXunSdkManager.Instance.CurQiXunSdk.ShowExit();
+                LorroFenSdkManager.Instance.CurLorroFenSdk.ShowExit();
 
             }
             else
@@ -90,7 +91,7 @@ public class GameMenu : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("NoAds") == 0)
                 {
-                    QiXunSdkManager.Instance.CurQiXunSdk.ShowExit();
+                    LorroFenSdkManager.Instance.CurLorroFenSdk.ShowExit();
                 }
                 else
                 {
@@ -116,7 +117,7 @@ public class GameMenu : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            QiXunSdkManager.Instance.CurQiXunSdk.ShowExit();
+            LorroFenSdkManager.Instance.CurLorroFenSdk.ShowExit();
         }
     }
 

@@ -28,7 +28,7 @@ public class GoodsPlay : MonoBehaviour
 
     private void Shop()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.LaunchPurchaseFlow(ShopManager._instance.GetShopInfoByID(GoodsId).ProductId);
+        LorroFenSdkManager.Instance.CurLorroFenSdk.LaunchPurchaseFlow(ShopManager._instance.GetShopInfoByID(GoodsId).ProductId);
     }
 
     public void Buy(string sku)

@@ -61,11 +61,10 @@ public class LevelMenuSystem : MonoBehaviour
             Guide.gameObject.SetActive(true);
         }
 
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.LEVELMENU_DISPLAY);
-        // The rating button and popup are always shown on load. CheckToShowFiveStarWind is not
-        // called here.
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.LEVELMENU_DISPLAY);
+        // The rating button is always shown on load; the popup follows its switch.
         _btnPraise.gameObject.SetActive(true);
-        _fiveStarWind.SetActive(true);
+        CheckToShowFiveStarWind();
     }
 
     /// <summary>
@@ -74,7 +73,7 @@ public class LevelMenuSystem : MonoBehaviour
     /// </summary>
     public void CloseVideoPanel()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.MODULE_CLOSE_VIDEO_LEVELUNLOCK);
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.MODULE_CLOSE_VIDEO_LEVELUNLOCK);
         VideoPanel.SetActive(false);
         PlayerPrefs.SetInt("ToLevel", buttonLevel);
         Application.LoadLevel(2);
@@ -86,10 +85,10 @@ public class LevelMenuSystem : MonoBehaviour
     /// </summary>
     public void WatchVideoBtnForLevel()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.BTN_CLICK_VIDEO_LEVELUNLOCK);
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.BTN_CLICK_VIDEO_LEVELUNLOCK);
 
-        AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN, (onFinish) => {
-            AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.FINISH_VIDEO_LEVELUNLOCK);
+        LorroFenAdManager.Instance.PlayLorroFenVideo(1, LorroFenSdk.PAGE_MAIN, (onFinish) => {
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.FINISH_VIDEO_LEVELUNLOCK);
 
             PlayerPrefs.SetInt("IsHaveWatch", 1);
             // Saved explicitly before the scene change, so the flag does not depend on a later
@@ -99,7 +98,7 @@ public class LevelMenuSystem : MonoBehaviour
             PlayerPrefs.SetInt("ToLevel", buttonLevel);
             Application.LoadLevel(2);
         
-        });
+        }, null);
     }
 
 
@@ -120,7 +119,7 @@ public class LevelMenuSystem : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("NoAds") == 0)
                 {
-                    AlneNorSdkManager.Instance.CurAlneNorSdk.ShowExit();
+                    LorroFenSdkManager.Instance.CurLorroFenSdk.ShowExit();
                 }
                 else
                 {
@@ -156,7 +155,7 @@ public class LevelMenuSystem : MonoBehaviour
     public Text WatchVideoRewardMoneyCount;
     public void GoToLevel(Button b)
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.LEVELMENU_CLICKED);
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.LEVELMENU_CLICKED);
         // The level number is parsed from the button label, so the label must be a plain integer.
         // Any other text makes int.Parse throw FormatException.
         buttonLevel = int.Parse(b.GetComponentInChildren<Text>().text.ToString());
@@ -169,7 +168,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_1, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_1);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_1);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_1, 1);
                     }
                     break;
@@ -178,7 +177,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_2, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_2);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_2);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_2, 1);
                     }
                     break;
@@ -187,7 +186,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_3, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_3);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_3);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_3, 1);
                     }
 
@@ -197,7 +196,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_4, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_4);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_4);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_4, 1);
                     }
                     break;
@@ -206,7 +205,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_5, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_5);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_5);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_5, 1);
                     }
                     break;
@@ -215,7 +214,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_6, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_6);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_6);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_6, 1);
                     }
                     break;
@@ -224,7 +223,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_7, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_7);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_7);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_7, 1);
                     }
                     break;
@@ -233,7 +232,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_8, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_8);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_8);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_8, 1);
                     }
                     break;
@@ -242,7 +241,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_9, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_9);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_9);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_9, 1);
                     }
                     break;
@@ -251,7 +250,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_10, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_10);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_10);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_10, 1);
                     }
                     break;
@@ -260,7 +259,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_11, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_11);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_11);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_11, 1);
                     }
                     break;
@@ -269,7 +268,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_12, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_12);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_12);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_12, 1);
                     }
                     break;
@@ -278,7 +277,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_13, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_13);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_13);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_13, 1);
                     }
                     break;
@@ -287,7 +286,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_14, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_14);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_14);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_14, 1);
                     }
                     break;
@@ -296,7 +295,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_15, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_15);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_15);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_15, 1);
                     }
                     break;
@@ -305,7 +304,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_16, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_16);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_16);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_16, 1);
                     }
                     break;
@@ -314,7 +313,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_17, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_17);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_17);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_17, 1);
                     }
                     break;
@@ -324,7 +323,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_18, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_18);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_18);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_18, 1);
                     }
                     break;
@@ -333,7 +332,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_19, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_19);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_19);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_19, 1);
                     }
                     break;
@@ -342,7 +341,7 @@ public class LevelMenuSystem : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(AlneNorAnalysisManager.UI.l_20, 0) == 0)
                     {
-                        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.UI.l_20);
+                        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.l_20);
                         PlayerPrefs.SetInt(AlneNorAnalysisManager.UI.l_20, 1);
                     }
                     break;
@@ -351,7 +350,7 @@ public class LevelMenuSystem : MonoBehaviour
 
         // With a video ready, the panel waits for the player's choice. Otherwise the level loads
         // at once.
-        if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
+        if (LorroFenAdManager.Instance.HaveVideo(LorroFenSdk.PAGE_MAIN))
         {
             VideoPanel.SetActive(true);
         }
@@ -383,12 +382,12 @@ public class LevelMenuSystem : MonoBehaviour
         // the button hides on every click.
         if (PlayerPrefs.GetInt(AlneNorAnalysisManager.Source.MARKET_EVALUATE, 0) == 0)
         {
-            AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent(AlneNorAnalysisManager.Source.MARKET_EVALUATE);
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.Source.MARKET_EVALUATE);
             PlayerPrefs.SetInt(AlneNorAnalysisManager.Source.MARKET_EVALUATE, 1);
             PlayerPrefs.Save();
         }
 
-        AlneNorSdkManager.Instance.CurAlneNorSdk.ShowGoogleEvaluatePage();
+        LorroFenSdkManager.Instance.CurLorroFenSdk.ShowGoogleEvaluatePage();
         _btnPraise.gameObject.SetActive(false);
     }
 

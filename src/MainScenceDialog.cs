@@ -11,7 +11,7 @@ public class MainScenceDialog : MonoBehaviour
         
         // Sends this event once per install; the saved flag stops it being resent.
         if(PlayerPrefs.GetInt("lqo04k", 0) == 0) {
-            AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("lqo04k");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("lqo04k");
             PlayerPrefs.SetInt("lqo04k", 1);
             PlayerPrefs.Save();
         }
@@ -20,7 +20,7 @@ public class MainScenceDialog : MonoBehaviour
         // The draw panel opens by itself until IsHaveDraw becomes nonzero.
         if(PlayerPrefs.GetInt("IsHaveDraw", 0) == 0) {
             
-            AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("72vgao");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("72vgao");
             DrawPanel.SetActive(true);
             
 
@@ -53,7 +53,7 @@ public class MainScenceDialog : MonoBehaviour
 
     public void Back()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("bgtihr");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("bgtihr");
         Application.LoadLevel(0);
 	}
 

@@ -303,8 +303,10 @@ public class PlayerData : MonoBehaviour {
             PlayerPrefs.SetInt("7zu5vo", 0);
             PlayerPrefs.SetInt("7yblw9", 0);
 
+            PlayerPrefsTools.SetRemainingResurgenceTimes(DAY_RESURGENCE_TIMESA);
 
         }
+        _resurgenceTimes = PlayerPrefsTools.RemainingResurgenceTimes;
         PlayerPrefs.Save();
     }
     #endregion
@@ -320,34 +322,34 @@ public class PlayerData : MonoBehaviour {
 
 		switch (count) {
 			case 9:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("z68r8b");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("z68r8b");
 				break;
 			case 8:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("dwq8tl");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("dwq8tl");
 				break;
 			case 7:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("drtgsp");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("drtgsp");
 				break;
 			case 6:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("o6wz1m");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("o6wz1m");
 				break;
 			case 5:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("dp0tsl");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("dp0tsl");
 				break;
 			case 4:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("9sj5aa");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("9sj5aa");
 				break;
 			case 3:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("5tne5l");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("5tne5l");
 				break;
 			case 2:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("a9tx4q");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("a9tx4q");
 				break;
 			case 1:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("a5l5xd");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("a5l5xd");
 				break;
 			case 0:
-				AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("qj0f1v");
+				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("qj0f1v");
 				break;
 		}
 

@@ -34,7 +34,7 @@ public class ShopDialog : MonoBehaviour
 
     public void OpenDrawPanel() {
         // The event is sent before the panel opens.
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("fiy9a0");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("fiy9a0");
         DrawPanel.SetActive(true);
     }
 

@@ -26,12 +26,12 @@ public class TipPanel : MonoBehaviour
     public void NowDraw()
     {
         // Each button logs its event before acting.
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("sqr2eo");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("sqr2eo");
         DrawPanel.SetActive(true);
     }
     public void StartBtn()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("cnjv8a");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("cnjv8a");
         // Loads the scene at build index 1.
         Application.LoadLevel(1);
     }
@@ -43,7 +43,7 @@ public class TipPanel : MonoBehaviour
 
     public void StoreBtn()
     {
-            AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("tiljcv");
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("tiljcv");
         StorePanel.SetActive(true);
     }
 

@@ -11,7 +11,7 @@ public class VideoPanel : MonoBehaviour
     void Start()
     {
         // Checked once at start, so a video that loads later does not enable the button.
-        if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
+        if (LorroFenAdManager.Instance.HaveVideo(LorroFenSdk.PAGE_MAIN))
         {
             WatchButton.interactable = true;
             // Child 0 is the available look and child 1 the unavailable one, so child order
@@ -30,7 +30,7 @@ public class VideoPanel : MonoBehaviour
 
     public void CloseTipVideoPanel()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("x6a8gl");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("x6a8gl");
         TipVideoPanel.SetActive(false);
         // Closing also shows the success panel, the same as finishing the video.
         panelSucess.SetActive(true);
@@ -38,15 +38,15 @@ public class VideoPanel : MonoBehaviour
 
     public void WatchVideoBtn()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("178i4h");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("178i4h");
         // Runs only when the ad reports it has finished.
-        AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN, delegate (int onFinish){
-            AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("4vbr5t");
+        LorroFenAdManager.Instance.PlayLorroFenVideo(1, LorroFenSdk.PAGE_MAIN, delegate (int onFinish){
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("4vbr5t");
             PlayerPrefs.SetInt("IsHaveWatch", 1);
             // Saved right away so the flag survives a restart.
             PlayerPrefs.Save();
             panelSucess.SetActive(true);
             TipVideoPanel.SetActive(false);
-        });
+        }, null);
     }
 }

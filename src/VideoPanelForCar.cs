@@ -11,7 +11,7 @@ public class VideoPanelForCar : MonoBehaviour
     void Start()
     {
         // Child 0 is the available look and child 1 the unavailable one.
-        if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
+        if (LorroFenAdManager.Instance.HaveVideo(LorroFenSdk.PAGE_MAIN))
         {
             WatchButton.interactable = true;
             WatchButton.transform.GetChild(0).gameObject.SetActive(true);
@@ -28,16 +28,16 @@ public class VideoPanelForCar : MonoBehaviour
 
     public void CloseTipVideoPanel()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("baohw8");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("baohw8");
         TipVideoPanel.SetActive(false);
         // Closing also shows the failed panel.
         panelFailed.SetActive(true);
     }
     public void WatchVideoBtn()
     {
-        AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("k296yr");
-        AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN, delegate (int onFinish) {
-            AlneNorSdkManager.Instance.CurAlneNorSdk.TrackEvent("7dsp7j");
+        LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("k296yr");
+        LorroFenAdManager.Instance.PlayLorroFenVideo(1, LorroFenSdk.PAGE_MAIN, delegate (int onFinish) {
+            LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("7dsp7j");
             // Later checks win, so Car0 and Car2 both at 3 leave index 2.
             if (CarMananger.Instance.index==3)
             {
@@ -64,6 +64,6 @@ public class VideoPanelForCar : MonoBehaviour
                 CarMananger.Instance.index = 3;
             // Loads the scene at build index 3.
             Application.LoadLevel(3);
-        });
+        }, null);
     }
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// One of the race's three follow cameras on the main camera; CameraManager switches between them.
+/// </summary>
+public class CamSmoothFollow_3 : CamSmoothFollowBase
+{
+}
