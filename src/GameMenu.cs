@@ -14,6 +14,8 @@ public class GameMenu : MonoBehaviour
 
     void Awake()
     {
+        // PlayerData's new-day reset clears cfie6n, so it runs before the event is sent.
+        PlayerData.Instace.Build();
         if (PlayerPrefs.GetInt("cfie6n") == 0)
         {
             LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("cfie6n");
@@ -25,7 +27,6 @@ public class GameMenu : MonoBehaviour
             PlayerPrefs.SetInt("Guide", 0);//0 english 1 chines  2indo
         }
         PlayerPrefs.Save();
-        PlayerData.Instace.Build();
     }
 
     void Start()

@@ -50,7 +50,11 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears time, input, errors and PlayerPrefs.</summary>
         public static void Reset()
         {
-            foreach (var go in Live()) go.destroyed = true;
+            foreach (var go in Live())
+            {
+                go.destroyed = true;
+                foreach (var c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             routines.Clear();
             destroys.Clear();

@@ -1,0 +1,111 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GarageTests : GameTest
+{
+    [Fact]
+    public void BrowsingShowsEachCarItsPanelAndItsLock()
+    {
+        StartGame();
+        Assert.False(Active("Garage/Left"));
+        Click("Garage/Right");
+        Assert.True(Active("Garage/Cars/Car1") && Active("Garage/CarVehiclePanel1") && Active("Garage/Lock"));
+        Assert.False(Active("Garage/Cars/Car0") || Active("Garage/CarVehiclePanel0"));
+        Assert.Equal("1000", Get<Text>("Garage/CarSellMoney").text);
+        Assert.False(Get<Button>("Garage/StartGame").interactable || Get<Button>("Garage/UpGrade").interactable);
+        Click("Garage/Right");
+        Click("Garage/Right");
+        Assert.False(Active("Garage/Right"));
+        Assert.True(Active("Garage/NoUseTipPane"));
+        Assert.False(Active("Garage/Lock"));
+        Click("Garage/Left");
+        Click("Garage/Left");
+        Click("Garage/Left");
+        Assert.False(Active("Garage/Left"));
+        Assert.True(Active("Garage/Cars/Car0"));
+        Assert.True(Get<Button>("Garage/StartGame").interactable);
+    }
+
+    [Fact]
+    public void BuyingTakesThePriceOrShowsTheTip()
+    {
+        StartGame();
+        PlayerPrefs.SetInt("MyCoins", 1500);
+        Click("Garage/Right");
+        Click("Garage/BuyButton");
+        Assert.Equal(3, PlayerPrefs.GetInt("Car1"));
+        Assert.Equal(500, PlayerPrefs.GetInt("MyCoins"));
+        Assert.Equal("500", Get<Text>("Garage/MyCoins").text);
+
+        Click("Garage/Right");
+        Click("Garage/BuyButton");
+        Assert.Equal(0, PlayerPrefs.GetInt("Car2"));
+        Assert.Equal(500, PlayerPrefs.GetInt("MyCoins"));
+        Assert.True(Active("TiShiPanel"));
+        Assert.False(Get<Button>("Garage/BuyButton").interactable);
+        EngineHost.Wait(1);
+        Assert.True(Get<Button>("Garage/BuyButton").interactable);
+    }
+
+    [Fact]
+    public void TryingACarByVideoCountsItAndStartsTheCoolDown()
+    {
+        StartGame();
+        Click("Garage/Right");
+        Click("Garage/UseButton");
+        Assert.Contains("video on main played", Printed());
+        Assert.Equal(2, PlayerPrefs.GetInt("UseCarCount"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Caruse1"));
+        Assert.InRange(CarMananger.GetTimeNowTimeStamp() - PlayerPrefs.GetInt("LastFreeGoldDay"), 0, 2);
+        Assert.True(Active("Garage/Cars/Car0"));
+
+        // The menu was reloaded: while the cool-down runs, Use is off and the timer counts down.
+        Click("Garage/Right");
+        EngineHost.Wait(1.1f);
+        var use = Get<Button>("Garage/UseButton");
+        Assert.False(use.interactable);
+        Assert.True(Active("Garage/UseButton/Cooling"));
+        Assert.StartsWith("00:04:5", Get<Text>("Garage/UseButton/Cooling/ADtimer").text);
+    }
+
+    [Fact]
+    public void UseIsOffWithNoVideo()
+    {
+        Environment.SetEnvironmentVariable("LORROFEN_NO_VIDEO", "1");
+        StartGame();
+        Click("Garage/Right");
+        Assert.False(Get<Button>("Garage/UseButton").interactable);
+        Assert.True(Active("Garage/UseButton/NoVideo"));
+        Assert.False(Active("Garage/UseButton/VideoReady"));
+    }
+
+    [Fact]
+    public void ConfirmSavesTheCarAndReloadsTheMenu()
+    {
+        StartGame();
+        Click("Garage/Right");
+        Printed();
+        Click("Garage/OkButton");
+        Assert.Equal(1, PlayerPrefs.GetInt("MyCar"));
+        Assert.Contains("event 3eazfl", Printed());
+        Assert.True(Active("Garage/Cars/Car0"));
+    }
+
+    [Fact]
+    public void EscapeInTheGarageExits()
+    {
+        StartGame();
+        PlayerPrefs.SetInt("NoAds", 1);
+        EngineHost.PressKey(KeyCode.Escape);
+        Assert.True(EngineHost.QuitRequested);
+        Assert.DoesNotContain("exit dialog", Printed());
+
+        PlayerPrefs.SetInt("NoAds", 0);
+        EngineHost.PressKey(KeyCode.Escape);
+        string printed = Printed();
+        Assert.Contains("interstitial on exit", printed);
+        Assert.Contains("exit dialog", printed);
+    }
+}
