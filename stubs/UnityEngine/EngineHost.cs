@@ -233,9 +233,15 @@ namespace UnityEngine
             if (go.activeSelfValue == value) return;
             bool before = go.activeInHierarchy;
             go.activeSelfValue = value;
+            ActiveChanged(go, before);
+        }
+
+        // Called when an object's own flag or its parent changed; wakes or disables its scripts.
+        internal static void ActiveChanged(GameObject go, bool before)
+        {
             if (go.isAsset || building || before == go.activeInHierarchy) return;
-            if (value) WakeTree(go);
-            else DisableTree(go, true);
+            if (before) DisableTree(go, true);
+            else WakeTree(go);
         }
 
         static void WakeTree(GameObject go)

@@ -53,6 +53,7 @@ namespace UnityEngine
         {
             Vector3 p = position;
             Quaternion r = rotation;
+            bool active = gameObject.activeInHierarchy;
             if (_parent != null) _parent.children.Remove(this);
             _parent = newParent;
             if (_parent != null) _parent.children.Add(this);
@@ -61,6 +62,7 @@ namespace UnityEngine
                 position = p;
                 rotation = r;
             }
+            EngineHost.ActiveChanged(gameObject, active);
         }
 
         // Looks among the children by name, or by a "a/b" path below them; inactive ones count.
