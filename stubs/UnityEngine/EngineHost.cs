@@ -335,7 +335,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 foreach (var c in go.components)
                 {
-                    if (c is BoxCollider box && box.enabled && box.isTrigger) triggers.Add(box);
+                    if (c is BoxCollider box && box.isTrigger) triggers.Add(box);
                     if (c is Rigidbody body) bodies.Add(body);
                 }
             }

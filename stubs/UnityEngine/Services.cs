@@ -18,7 +18,7 @@ namespace UnityEngine
         public static float time { get { return (float)now; } }
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public static class Input
     {

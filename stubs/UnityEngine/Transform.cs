@@ -39,11 +39,7 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        public Transform parent
-        {
-            get { return _parent; }
-            set { SetParent(value, true); }
-        }
+        public Transform parent { get { return _parent; } }
 
         public int childCount { get { return children.Count; } }
 
