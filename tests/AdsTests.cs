@@ -16,6 +16,7 @@ public class AdsTests : GameTest
         EngineHost.Load(0);
         EngineHost.Step();
         Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "AdmobInterstitial");
+        Assert.DoesNotContain("banner", Printed());
 
         AdmobControl.ShowBanner();
         AdmobControl.HideBanner();
@@ -26,6 +27,12 @@ public class AdsTests : GameTest
         Assert.Contains("banner YOUR_BANNER_ID hidden", printed);
         // A closed interstitial is replaced by a loaded one, so the second shows too.
         Assert.Equal(2, Count(printed, "interstitial YOUR_BANNER_INTERSTITIAL_ID shown"));
+
+        // The level select's AdSource shows the banner.
+        EngineHost.Wait(2.1f);
+        Click("Menu/StartBtn");
+        EngineHost.Step();
+        Assert.Contains("banner YOUR_BANNER_ID shown", Printed());
     }
 
     [Fact]
@@ -43,9 +50,16 @@ public class AdsTests : GameTest
         Assert.Equal("25", shown);
         Assert.Equal(7, PlayerPrefs.GetInt("StartAdCount"));
 
-        Find("Cars/Car0").transform.position = new Vector3(0, 500, 0);
+        Transform car = Find("Cars/Car0").transform;
+        car.position = new Vector3(0, 500, 0);
         EngineHost.Step();
         Assert.Contains("Admob: interstitial", Printed());
+        // A zone counts its first entry only.
+        car.position = new Vector3(0, 400, 0);
+        EngineHost.Step();
+        car.position = new Vector3(0, 500, 0);
+        EngineHost.Step();
+        Assert.DoesNotContain("Admob: interstitial", Printed());
     }
 
     [Fact]
@@ -61,7 +75,10 @@ public class AdsTests : GameTest
         PlayerPrefs.SetInt("StartAdCount", 1);
         EngineHost.Load(3);
         EngineHost.Wait(0.2f);
-        Assert.Contains("StartApp: ad shown", Printed());
+        Assert.Contains("StartApp: ad shown" + Environment.NewLine + "StartApp: ad loaded", Printed());
+        EngineHost.Load("NewWorld");
+        EngineHost.Step();
+        Assert.Contains("StartApp: banner AUTOMATIC at TOP", Printed());
     }
 
     [Fact]
@@ -80,15 +97,22 @@ public class AdsTests : GameTest
         dontShow.SetActive(true);
 
         Assert.True(Active("Promo/MoreGames") && Active("Promo/VoteGame") && Active("Promo/Badge"));
+        Assert.Contains(Get<Text>("Promo/Badge/Text").text, new[] { "1", "2", "3" });
         Assert.False(Active("Promo2/MoreGames") || Active("Promo2/Badge") || Active("Promo2/VoteGame"));
         Printed();
         EngineHost.Wait(30.1f);
-        Assert.Contains("sound: notification", Printed());
+        Assert.Equal(1, Count(Printed(), "sound: notification"));
+        Get<Text>("Promo/Badge/Text").text = "";
+        EngineHost.Wait(33.5f);
+        Assert.Equal(1, Count(Printed(), "sound: notification"));
         Assert.Contains(Get<Text>("Promo/Badge/Text").text, new[] { "1", "2", "3" });
-        EngineHost.Wait(35);
+        Assert.False(Active("Promo2/MoreGames"));
+        EngineHost.Wait(1.5f);
         Assert.True(Active("Promo2/MoreGames") && Active("Promo2/Badge"));
         Assert.False(Active("Promo2/VoteGame"));
-        EngineHost.Wait(15.1f);
+        EngineHost.Wait(14);
+        Assert.True(Active("Promo2/MoreGames"));
+        EngineHost.Wait(1.1f);
         Assert.False(Active("Promo2/MoreGames"));
         Assert.False(Active("/More") || Active("/Vote") || Active("/Badge"));
     }

@@ -9,6 +9,8 @@ public class GarageTests : GameTest
     public void BrowsingShowsEachCarItsPanelAndItsLock()
     {
         StartGame();
+        // With no trials left, the lock comes from the car alone.
+        PlayerPrefs.SetInt("UseCarCount", 0);
         Assert.False(Active("Garage/Left"));
         Click("Garage/Right");
         Assert.True(Active("Garage/Cars/Car1") && Active("Garage/CarVehiclePanel1") && Active("Garage/Lock"));
@@ -21,10 +23,12 @@ public class GarageTests : GameTest
         Assert.True(Active("Garage/NoUseTipPane"));
         Assert.False(Active("Garage/Lock"));
         Click("Garage/Left");
+        Assert.False(Active("Garage/NoUseTipPane"));
         Click("Garage/Left");
         Click("Garage/Left");
         Assert.False(Active("Garage/Left"));
-        Assert.True(Active("Garage/Cars/Car0"));
+        Assert.True(Active("Garage/Cars/Car0") && Active("Garage/CarVehiclePanel0"));
+        Assert.False(Active("Garage/CarVehiclePanel1") || Active("Garage/CarVehiclePanel2") || Active("Garage/CarVehiclePanel3"));
         Assert.True(Get<Button>("Garage/StartGame").interactable);
     }
 
@@ -32,17 +36,16 @@ public class GarageTests : GameTest
     public void BuyingTakesThePriceOrShowsTheTip()
     {
         StartGame();
-        PlayerPrefs.SetInt("MyCoins", 1500);
+        PlayerPrefs.SetInt("MyCoins", 1000);
         Click("Garage/Right");
         Click("Garage/BuyButton");
         Assert.Equal(3, PlayerPrefs.GetInt("Car1"));
-        Assert.Equal(500, PlayerPrefs.GetInt("MyCoins"));
-        Assert.Equal("500", Get<Text>("Garage/MyCoins").text);
+        Assert.Equal(0, PlayerPrefs.GetInt("MyCoins"));
+        Assert.Equal("0", Get<Text>("Garage/MyCoins").text);
 
         Click("Garage/Right");
         Click("Garage/BuyButton");
         Assert.Equal(0, PlayerPrefs.GetInt("Car2"));
-        Assert.Equal(500, PlayerPrefs.GetInt("MyCoins"));
         Assert.True(Active("TiShiPanel"));
         Assert.False(Get<Button>("Garage/BuyButton").interactable);
         EngineHost.Wait(1);
@@ -67,7 +70,13 @@ public class GarageTests : GameTest
         var use = Get<Button>("Garage/UseButton");
         Assert.False(use.interactable);
         Assert.True(Active("Garage/UseButton/Cooling"));
-        Assert.StartsWith("00:04:5", Get<Text>("Garage/UseButton/Cooling/ADtimer").text);
+        PlayerPrefs.SetInt("LastFreeGoldDay", CarMananger.GetTimeNowTimeStamp() - 200);
+        EngineHost.Wait(1);
+        Assert.Contains(Get<Text>("Garage/UseButton/Cooling/ADtimer").text, new[] { "00:01:39", "00:01:38" });
+        PlayerPrefs.SetInt("LastFreeGoldDay", CarMananger.GetTimeNowTimeStamp() - 300);
+        EngineHost.Step();
+        Assert.True(use.interactable);
+        Assert.True(Active("Garage/UseButton/VideoReady"));
     }
 
     [Fact]

@@ -20,6 +20,7 @@ public class LevelSelectTests : GameTest
         Assert.Equal("3", Get<Text>("LevelsPanel/Level_3/Text").text);
 
         Click("LevelsPanel/Level_3");
+        Assert.True(Active("LoadingPanel"));
         Assert.Equal(3, PlayerPrefs.GetInt("ToLevel"));
         Assert.Contains("sound: click from Camera", Printed());
         string bar = null;
@@ -83,6 +84,7 @@ public class LevelSelectTests : GameTest
         Environment.SetEnvironmentVariable("LORROFEN_NO_VIDEO", "1");
         EngineHost.Load(4);
         Click("LevelPanel/Level5");
+        Assert.Contains("event l_5", Printed());
         Assert.Equal(5, PlayerPrefs.GetInt("ToLevel"));
         Assert.Equal(2, Application.loadedLevel);
     }
@@ -99,22 +101,30 @@ public class LevelSelectTests : GameTest
         Assert.False(Active("PraiseBtn"));
         Click("BackBtn");
         Assert.True(Active("PraiseBtn"));
+        Click("ClosePraiseBtn");
+        Assert.False(Active("PraiseBtn"));
+        Click("BackBtn");
         Click("PraiseBtn");
         string printed = Printed();
         Assert.Contains("rating page", printed);
         Assert.DoesNotContain("MARKET_EVALUATE", printed);
-        Click("ClosePraiseBtn");
-        Assert.False(Active("PraiseBtn"));
 
         Environment.SetEnvironmentVariable("LORROFEN_SWITCHES_OFF", "showMarket");
         EngineHost.Load(4);
         Assert.False(Active("FiveStarWind"));
         EngineHost.PressKey(KeyCode.Escape);
-        EngineHost.Wait(6);
+        EngineHost.Wait(5.5f);
         EngineHost.PressKey(KeyCode.Escape);
         Assert.False(EngineHost.QuitRequested);
         EngineHost.PressKey(KeyCode.Escape);
         Assert.Contains("exit dialog", Printed());
+
+        PlayerPrefs.SetInt("NoAds", 1);
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.PressKey(KeyCode.Escape);
+        printed = Printed();
+        Assert.Contains("Application.Quit", printed);
+        Assert.DoesNotContain("exit dialog", printed);
     }
 
     [Fact]

@@ -70,6 +70,8 @@ public class MenuTests : GameTest
         Click("Menu/SettingBtn");
         Click("LanguageDialog/Chinese");
         Assert.Equal("Chinese", LocalizationManager.CurrentLanguage);
+        Click("LanguageDialog/English");
+        Assert.Equal("English", LocalizationManager.CurrentLanguage);
         Click("LanguageDialog/Indonesian");
         Assert.Equal("Indonesian", LocalizationManager.CurrentLanguage);
         Click("LanguageDialog/BackBtn");
@@ -107,13 +109,20 @@ public class MenuTests : GameTest
         StartGame();
         Click("Garage/CloseBtn");
         EngineHost.PressKey(KeyCode.Escape);
-        EngineHost.Wait(6);
+        EngineHost.Wait(5.5f);
         EngineHost.PressKey(KeyCode.Escape);
         Assert.False(EngineHost.QuitRequested);
         EngineHost.Wait(2);
         EngineHost.PressKey(KeyCode.Escape);
         Assert.Contains("exit dialog", Printed());
         Assert.True(EngineHost.QuitRequested);
+
+        PlayerPrefs.SetInt("NoAds", 1);
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.PressKey(KeyCode.Escape);
+        string printed = Printed();
+        Assert.Contains("Application.Quit", printed);
+        Assert.DoesNotContain("exit dialog", printed);
     }
 
     [Fact]
@@ -162,20 +171,28 @@ public class MenuTests : GameTest
         Assert.False(Active("AboutPanel"));
     }
 
+    static readonly string[] DailyFlags = { "IsHaveCount", "IsHaveDraw", "cfie6n", "q70de6", "lqo04k", "mmb0r1", "81h4y7", "kfm9qy",
+        "okfu1d", "6fwmrs", "gvhvi8", "pczky7", "xbvvc5", "jjkq9k", "lwcyi2", "k4cwec", "d4pcdk", "d5vffp", "dy6liu", "7awcho",
+        "vitstc", "63xwe3", "2fsci3", "6krk7b", "7zu5vo", "7yblw9" };
+
     [Fact]
     public void NewDayResetsTheDailyCountsAndRevives()
     {
-        PlayerPrefs.SetInt("LastGoIntoGameYear", 2000);
-        foreach (string key in new[] { "IsHaveCount", "IsHaveDraw", "q70de6", "7yblw9" }) PlayerPrefs.SetInt(key, 1);
+        DateTime yesterday = DateTime.Today.AddDays(-1);
+        PlayerPrefs.SetInt("LastGoIntoGameYear", yesterday.Year);
+        PlayerPrefs.SetInt("LastGoIntoGameMonth", yesterday.Month);
+        PlayerPrefs.SetInt("LastGoIntoGameDay", yesterday.Day);
+        foreach (string key in DailyFlags) PlayerPrefs.SetInt(key, 1);
         PlayerPrefs.SetInt("WatchCount", 2);
         PlayerPrefs.SetInt("UseCarCount", 0);
         PlayerPrefs.SetInt("RemainingResurgenceTimes", 0);
-        StartGame();
+        PlayerData data = PlayerData.Instace;
         Assert.Equal(10, PlayerPrefs.GetInt("WatchCount"));
         Assert.Equal(3, PlayerPrefs.GetInt("UseCarCount"));
-        foreach (string key in new[] { "IsHaveCount", "IsHaveDraw", "q70de6", "7yblw9" }) Assert.Equal(0, PlayerPrefs.GetInt(key));
+        foreach (string key in DailyFlags) Assert.True(PlayerPrefs.GetInt(key) == 0, key);
         Assert.Equal(3, PlayerPrefs.GetInt("RemainingResurgenceTimes"));
-        Assert.True(PlayerData.Instace.CanResurgence);
+        Assert.True(data.CanResurgence);
+        Assert.Equal(DateTime.Today, PlayerPrefsTools.LastRecoredGoIntoGameDate);
     }
 
     [Fact]

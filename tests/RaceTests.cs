@@ -169,6 +169,10 @@ public class RaceTests : GameTest
         Assert.True(Active("Cars/Car3"));
         Assert.False(Active("Cars/Car0"));
         Assert.Equal(Point(1, "StartPoint"), Car(3).position);
+        // Car 3 is for this try only: back in the menu it is gone.
+        Click("ControlUI/PauseBtn");
+        Click("PausePanel/ExitBtn");
+        Assert.Equal(0, Pref("Car3"));
     }
 
     [Fact]
