@@ -64,7 +64,7 @@ public class CoinGameTests : GameTest
         EngineHost.Wait(1);
         Assert.InRange((first.transform.rotation.eulerAngles.y - spin + 360) % 360, 49.5f, 50.5f);
         EngineHost.Wait(1);
-        Near(new Vector3(-3, 0, -10).normalized, Find("Player/Arrow").transform.forward);
+        Near(new Vector3(-3, 0, -10) / new Vector3(-3, 0, -10).magnitude, Find("Player/Arrow").transform.forward);
 
         Find("Player").transform.position = new Vector3(0, 0, 200);
         EngineHost.Step();
@@ -107,7 +107,8 @@ public class CoinGameTests : GameTest
         EngineHost.SetAxis("Mouse X", 1);
         EngineHost.SetAxis("Mouse Y", 1);
         EngineHost.Wait(2 * EngineHost.FrameTime);
-        Near(Quaternion.Euler(-30, 30, 0) * Vector3.forward, Find("Camera").transform.forward);
+        // Yaw 30 and pitch 30 up.
+        Near(new Vector3(0.4330127f, 0.5f, 0.75f), Find("Camera").transform.forward);
         EngineHost.Wait(3 - 2 * EngineHost.FrameTime);
         Near(new Vector3(4, 2, 0), Find("Player/Orbit").transform.position);
 

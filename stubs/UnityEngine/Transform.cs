@@ -11,8 +11,8 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
-        public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
-        public Vector3 localScale { get; set; } = Vector3.one;
+        internal Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
+        internal Vector3 localScale { get; set; } = Vector3.one;
 
         public Vector3 localEulerAngles
         {
@@ -20,7 +20,7 @@ namespace UnityEngine
             set { _localRotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
         }
@@ -73,7 +73,7 @@ namespace UnityEngine
             return t;
         }
 
-        public Vector3 TransformPoint(Vector3 point)
+        internal Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
         }
