@@ -66,6 +66,9 @@ public class CarMananger : MonoBehaviour {
 		}
 
 		Instance =this;
+		index = PlayerData.Instace.GetNowChooseCar();
+		CarLoser();
+		transform.GetChild(index).gameObject.SetActive(true);
 		MyCoins.text = PlayerPrefs.GetInt ("MyCoins").ToString();
 		IsHaveThisCar();
 		
@@ -172,7 +175,7 @@ public class CarMananger : MonoBehaviour {
 		if(index==3){
 			return;
 		}
-		if(PlayerPrefs.GetInt ("Car" + (index-1).ToString())==3&&PlayerPrefs.GetInt("UseCarCount",3)>0){//判断是否获得最了最大的额车辆来显示使用此按钮。
+		if(PlayerPrefs.GetInt ("Car" + index.ToString())!=3&&PlayerPrefs.GetInt ("Car" + (index-1).ToString())==3&&PlayerPrefs.GetInt("UseCarCount",3)>0){//判断是否获得最了最大的额车辆来显示使用此按钮。
 			UseButton.gameObject.SetActive(true);
 			
 			Lock.SetActive(true);

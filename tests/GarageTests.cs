@@ -37,13 +37,20 @@ public class GarageTests : GameTest
     {
         StartGame();
         PlayerPrefs.SetInt("MyCoins", 1000);
+        PlayerPrefs.SetInt("UseCarCount", 3);
         Click("Garage/Right");
         Click("Garage/BuyButton");
         Assert.Equal(3, PlayerPrefs.GetInt("Car1"));
         Assert.Equal(0, PlayerPrefs.GetInt("MyCoins"));
         Assert.Equal("0", Get<Text>("Garage/MyCoins").text);
+        // The bought car stays unlocked while trials are left; the next, unowned one offers a trial.
+        EngineHost.Step();
+        Assert.True(Get<Button>("Garage/StartGame").interactable);
+        Assert.False(Active("Garage/Lock") || Active("Garage/UseButton"));
 
         Click("Garage/Right");
+        Assert.True(Active("Garage/Lock") && Active("Garage/UseButton"));
+        Assert.False(Get<Button>("Garage/StartGame").interactable);
         Click("Garage/BuyButton");
         Assert.Equal(0, PlayerPrefs.GetInt("Car2"));
         Assert.True(Active("TiShiPanel"));
@@ -94,12 +101,23 @@ public class GarageTests : GameTest
     public void ConfirmSavesTheCarAndReloadsTheMenu()
     {
         StartGame();
+        PlayerPrefs.SetInt("Car1", 3);
         Click("Garage/Right");
         Printed();
         Click("Garage/OkButton");
         Assert.Equal(1, PlayerPrefs.GetInt("MyCar"));
         Assert.Contains("event 3eazfl", Printed());
-        Assert.True(Active("Garage/Cars/Car0"));
+        // The menu reopens the garage at the confirmed car, and that car races.
+        Assert.True(Active("Garage/Cars/Car1") && Active("Garage/CarVehiclePanel1") && Active("Garage/Left"));
+        Assert.False(Active("Garage/Cars/Car0") || Active("Garage/CarVehiclePanel0"));
+        Environment.SetEnvironmentVariable("LORROFEN_NO_VIDEO", "1");
+        Click("Garage/StartGame");
+        Click("Level1");
+        EngineHost.Step();
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.True(Active("Cars/Car1"));
+        Assert.False(Active("Cars/Car0"));
+        Assert.Equal(Find("LevelPoints/Level_1/StartPoint").transform.position, Find("Cars/Car1").transform.position);
     }
 
     [Fact]
