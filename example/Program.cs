@@ -12,6 +12,8 @@ public static class Program
     public static void Main()
     {
         Scenes.Register();
+        // The build's ad network: Admob unless AD_NETWORK names another (Startapp).
+        AdNetworkControl.DefaultAdNetwork = (AdNetworkControl.AdNetwork)Enum.Parse(typeof(AdNetworkControl.AdNetwork), Environment.GetEnvironmentVariable("AD_NETWORK") ?? "Admob");
         EngineHost.Load(0);
         string line;
         while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)

@@ -53,6 +53,7 @@ public class Adzone : MonoBehaviour
 				if (PlayerPrefs.GetInt ("StartAdCount_2") % 2 == 0) {
 					ReklamiGoster ();
 				}
+				PlayerPrefs.SetInt ("StartAdCount_2",PlayerPrefs.GetInt ("StartAdCount_2") +1);
 			}
 
 			flag_2 = false;

@@ -24,6 +24,7 @@ public class CheckTouchInputShowAd : MonoBehaviour
         if (_curCheckTime >= CHECK_SHOW_AD_TIME)
         {
             _curCheckTime = 0f;
+            LorroFenAdManager.Instance.ShowInterstitial(LorroFenSdk.PAGE_MAIN);
         }
     }
 }

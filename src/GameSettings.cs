@@ -45,11 +45,10 @@ public class GameSettings : MonoBehaviour
         checkPoints = GameObject.FindGameObjectsWithTag("CheckPoint");
 
 
-        // Draws gameCoinCount random checkpoint indices and keeps only distinct ones. Repeated
-        // draws are dropped, so fewer coins than requested may spawn, and never more than there
-        // are checkpoints.
+        // Draws random checkpoint indices until gameCoinCount distinct ones are kept, or every
+        // checkpoint when there are fewer.
         List<int> temp = new List<int>();
-        for (int i = 0; i < gameCoinCount; i++)
+        while (temp.Count < gameCoinCount && temp.Count < checkPoints.Length)
         {
             int tempRandom = Random.Range(0, checkPoints.Length);
             if (!temp.Contains(tempRandom))
@@ -96,7 +95,7 @@ public class GameSettings : MonoBehaviour
         {
             if (AdNetworkControl.DefaultAdNetwork == AdNetworkControl.AdNetwork.Startapp)
             {
-                StartApp.StartAppWrapper.removeBanner(StartApp.StartAppWrapper.BannerPosition.BOTTOM);
+                StartApp.StartAppWrapper.removeBanner(StartApp.StartAppWrapper.BannerPosition.TOP);
             }
             else if (AdNetworkControl.DefaultAdNetwork == AdNetworkControl.AdNetwork.Admob)
             {

@@ -60,6 +60,14 @@ public class AdsTests : GameTest
         car.position = new Vector3(0, 500, 0);
         EngineHost.Step();
         Assert.DoesNotContain("Admob: interstitial", Printed());
+        // The next race's mid zone shows none.
+        EngineHost.Load(3);
+        EngineHost.Wait(0.2f);
+        Printed();
+        Find("Cars/Car0").transform.position = new Vector3(0, 500, 0);
+        EngineHost.Step();
+        Assert.DoesNotContain("Admob: interstitial", Printed());
+        Assert.Equal(2, PlayerPrefs.GetInt("StartAdCount_2"));
     }
 
     [Fact]
@@ -78,7 +86,10 @@ public class AdsTests : GameTest
         Assert.Contains("StartApp: ad shown" + Environment.NewLine + "StartApp: ad loaded", Printed());
         EngineHost.Load("NewWorld");
         EngineHost.Step();
-        Assert.Contains("StartApp: banner AUTOMATIC at TOP", Printed());
+        printed = Printed();
+        Assert.Contains("StartApp: banner AUTOMATIC at TOP", printed);
+        // Level 1 of the coin game keeps no banner.
+        Assert.Contains("StartApp: banner removed at TOP", printed);
     }
 
     [Fact]

@@ -32,8 +32,7 @@ public class CoinGameTests : GameTest
         EngineHost.Load("NewWorld");
         EngineHost.Step();
         GameObject[] coins = Coins();
-        Assert.InRange(coins.Length, 1, 2);
-        Assert.Equal(new[] { TimeBox + "20", "Box (700, 600, 144, 58) Coin:" + coins.Length }, EngineHost.Gui);
+        Assert.Equal(new[] { TimeBox + "20", "Box (700, 600, 144, 58) Coin:2" }, EngineHost.Gui);
         EngineHost.Wait(8);
         Assert.Equal(TimeBox + "18", EngineHost.Gui[0]);
         foreach (var coin in coins) Collect(coin);
@@ -45,7 +44,7 @@ public class CoinGameTests : GameTest
         Assert.True(Active("EndMessage"));
         EngineHost.Wait(0.4f);
         Assert.False(Active("EndMessage"));
-        Assert.Equal(TimeBox + "40", EngineHost.Gui[0]);
+        Assert.Equal(new[] { TimeBox + "40", "Box (700, 600, 144, 58) Coin:4" }, EngineHost.Gui);
         Click("Hud/MenuBtn");
         Assert.Equal("2", Get<Text>("Menu/Level2/Text").text);
         Assert.Equal("X", Get<Text>("Menu/Level3/Text").text);
@@ -146,15 +145,14 @@ public class CoinGameTests : GameTest
     public void CoinsTakeDistinctCheckpointsAndTheBannerShowsUnderThree()
     {
         EngineHost.Load(0);
-        PlayerPrefs.SetInt("Level", 8);
+        PlayerPrefs.SetInt("Level", 5);
         EngineHost.Load("NewWorld");
         EngineHost.Step();
         GameObject[] coins = Coins();
-        Assert.InRange(coins.Length, 3, 10);
-        Assert.Equal(coins.Length, coins.Select(c => c.transform.position.x).Distinct().Count());
+        Assert.Equal(10, coins.Select(c => c.transform.position.x).Distinct().Count());
         var points = GameObject.FindGameObjectsWithTag("CheckPoint").Select(p => p.transform.position).ToList();
         Assert.All(coins, c => Assert.Contains(c.transform.position, points));
-        Assert.Equal(TimeBox + "160", EngineHost.Gui[0]);
+        Assert.Equal(TimeBox + "100", EngineHost.Gui[0]);
         EngineHost.Wait(6.2f);
         Printed();
         foreach (var coin in coins.Skip(3)) Collect(coin);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using TelleVan;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,12 +53,15 @@ public class PanelTests : GameTest
     [Fact]
     public void MusicPlaysOnceAndATouchRestartsTheIdleTimer()
     {
+        // 30 s with no touch shows an interstitial; a touch before then restarts the count.
         StartGame();
-        var check = Get<CheckTouchInputShowAd>("CheckTouchInputShowAd");
-        FieldInfo idle = typeof(CheckTouchInputShowAd).GetField("_curCheckTime", BindingFlags.Instance | BindingFlags.NonPublic);
-        Assert.InRange((float)idle.GetValue(check), 2f, 2.2f);
+        Printed();
+        EngineHost.Wait(27.8f);
         EngineHost.Touch();
-        Assert.Equal(EngineHost.FrameTime, (float)idle.GetValue(check), 4);
+        EngineHost.Wait(29.8f);
+        Assert.DoesNotContain("interstitial on main", Printed());
+        EngineHost.Wait(0.2f);
+        Assert.Contains("LorroFenSdk: interstitial on main", Printed());
         EngineHost.Load("NewWorld");
         Printed();
         EngineHost.Step();
