@@ -99,7 +99,9 @@ public class ExtendedButtonControls : MonoBehaviour {
                 {
 					SetButtons (true);
 					AudioSource.PlayClipAtPoint (NotificationSound, Camera.main.transform.position);
-					BtnNotificationCount.GetComponentInChildren<Text> ().text = UnityEngine.Random.Range (1, 4).ToString ();
+					if (BtnNotificationCount.activeInHierarchy) {
+						BtnNotificationCount.GetComponentInChildren<Text> ().text = UnityEngine.Random.Range (1, 4).ToString ();
+					}
 					updateNCTime = NcUpdateTime;
                 }
                 break;

@@ -18,6 +18,7 @@ public class GameSettings : MonoBehaviour
     GameObject[] checkPoints;
     GameObject[] coins;
     int leftCoinCount;
+    bool gameOver;
     public GameObject endMessage;
     public GameObject endGui;
 
@@ -105,9 +106,15 @@ public class GameSettings : MonoBehaviour
 
 
         // Running out of time is checked before the empty coin count. Both endings pause audio and
-        // reload the scene after 3 seconds, but only a win saves the next level.
+        // reload the scene after 3 seconds, but only a win saves the next level. Each ending runs
+        // once, and the countdown stops with it.
+        if (gameOver)
+        {
+            return;
+        }
         if (gameTimeLeft <= 0)
         {
+            gameOver = true;
             endGui.SetActive(false);
             endMessage.SetActive(true);
             endMessage.GetComponentInChildren<Text>().text = "You Lose!";
@@ -118,6 +125,7 @@ public class GameSettings : MonoBehaviour
         }
         else if (gameTimeLeft != 0 && coins.Length == 0)
         {
+            gameOver = true;
             endGui.SetActive(false);
             endMessage.SetActive(true);
             endMessage.GetComponentInChildren<Text>().text = "Excellent!";
@@ -126,7 +134,10 @@ public class GameSettings : MonoBehaviour
             StartCoroutine(WaitAndPrint(3.0F));
         }
         // The countdown uses scaled time, so lowering Time.timeScale slows or freezes it.
-        gameTimeLeft -= Time.deltaTime;
+        if (!gameOver)
+        {
+            gameTimeLeft -= Time.deltaTime;
+        }
         
     }
 

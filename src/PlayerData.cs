@@ -72,7 +72,7 @@ public class PlayerData : MonoBehaviour {
     {
         get
         {
-            DateTime recordDateTime = PlayerPrefsTools.LastRecoredResurgenceDate;
+            DateTime recordDateTime = PlayerPrefsTools.LastRecoredSignedDate;
             DateTime today = DateTime.Now.AddDays(-1);
             if (recordDateTime.Year == today.Year &&
                 recordDateTime.Month == today.Month &&
@@ -456,6 +456,7 @@ public class PlayerData : MonoBehaviour {
         if (IsPreSignedDay == false)//false
         {
             PlayerPrefs.SetInt("SignedNum", 0);
+            _sumSignedNum = 0;
             _sumSignedNum++;
             PlayerPrefs.SetInt("SignedNum", _sumSignedNum);
             PlayerPrefs.Save();

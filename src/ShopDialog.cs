@@ -14,7 +14,7 @@ public class ShopDialog : MonoBehaviour
 		get
 		{
 			if (_Instance == null)
-				_Instance = new ShopDialog();
+				_Instance = FindObjectOfType<ShopDialog>();
 			return _Instance;
 		}
 	}

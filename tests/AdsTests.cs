@@ -126,6 +126,12 @@ public class AdsTests : GameTest
         EngineHost.Wait(1.1f);
         Assert.False(Active("Promo2/MoreGames"));
         Assert.False(Active("/More") || Active("/Vote") || Active("/Badge"));
+
+        // With the vote button alone, the hidden badge is left as it is.
+        Get<ExtendedButtonControls>("Promo").ButtonsMode = ExtendedButtonControls.ExtendedButtonsMode.OnlyVoteButton;
+        EngineHost.Wait(10);
+        Assert.True(Active("Promo/VoteGame"));
+        Assert.False(Active("Promo/MoreGames") || Active("Promo/Badge"));
     }
 
     [Fact]

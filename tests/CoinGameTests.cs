@@ -95,6 +95,15 @@ public class CoinGameTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("Level"));
         Assert.False(menu);
         Assert.Equal(5, Application.loadedLevel);
+
+        // Replaying a lower level keeps the higher ones open.
+        PlayerPrefs.SetInt("Level", 3);
+        EngineHost.Load("NewWorld");
+        Click("Hud/MenuBtn");
+        Click("Menu/Level1");
+        Click("Hud/MenuBtn");
+        Assert.Equal(1, PlayerPrefs.GetInt("Level"));
+        Assert.Equal("3", Get<Text>("Menu/Level3/Text").text);
     }
 
     [Fact]
@@ -135,10 +144,23 @@ public class CoinGameTests : GameTest
         EngineHost.Wait(0.4f);
         Assert.Empty(Coins());
         Assert.Equal("You Lose!", Get<Text>("EndMessage/Text").text);
+        Assert.Equal(TimeBox + "0", EngineHost.Gui[0]);
         Assert.False(PlayerPrefs.HasKey("Level"));
         Assert.False(BannerUp(Printed()));
         EngineHost.Wait(3);
         Assert.False(Active("EndMessage"));
+    }
+
+    [Fact]
+    public void AWinWithASecondLeftStaysAWinAndStopsTheClock()
+    {
+        EngineHost.Load("NewWorld");
+        EngineHost.Wait(25);
+        foreach (var coin in Coins()) Collect(coin);
+        EngineHost.Wait(2);
+        Assert.Equal("Excellent!", Get<Text>("EndMessage/Text").text);
+        Assert.Equal(TimeBox + "1", EngineHost.Gui[0]);
+        Assert.Equal(2, PlayerPrefs.GetInt("Level"));
     }
 
     [Fact]

@@ -158,5 +158,10 @@ public class PanelTests : GameTest
         Assert.Same(b.gameObject, pool.Fetch(7));
         Assert.Same(a.gameObject, pool.Fetch(7));
         Assert.Null(pool.Fetch(7));
+        pool.Add(7, a.gameObject);
+        pool.SafeDestroy();
+        EngineHost.Step();
+        Assert.False(a);
+        Assert.Null(pool.Fetch(7));
     }
 }

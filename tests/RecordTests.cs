@@ -27,6 +27,19 @@ public class RecordTests : GameTest
             Assert.Equal("LorroFenSdk: event " + id, Printed().Trim());
         }
         Assert.Equal(0, PlayerPrefs.GetInt("WatchCount"));
+
+        // A sign-in the day after the last one goes on with the streak; after a gap it starts at 1.
+        PlayerPrefs.SetInt("SignedNum", 4);
+        foreach (int daysAgo in new[] { 1, 3 })
+        {
+            Assert.Equal(daysAgo == 1 ? 4 : 5, PlayerPrefs.GetInt("SignedNum"));
+            DateTime signed = DateTime.Today.AddDays(-daysAgo);
+            PlayerPrefs.SetInt(PlayerPrefsNames.LastSignedYear, signed.Year);
+            PlayerPrefs.SetInt(PlayerPrefsNames.LastSignedMonth, signed.Month);
+            PlayerPrefs.SetInt(PlayerPrefsNames.LastSignedDay, signed.Day);
+            data.TotalSignedSucess();
+        }
+        Assert.Equal(1, PlayerPrefs.GetInt("SignedNum"));
     }
 
     [Fact]

@@ -79,8 +79,11 @@ public class ShopTests : GameTest
         Click("ShopPanel/DrawBtn");
         Assert.Contains("event fiy9a0", Printed());
         Assert.True(Active("DrawPanel"));
+        Assert.Same(Get<ShopDialog>("ShopPanel"), ShopDialog.instance);
         Click("ShopPanel/_btnHide");
         Assert.False(Active("ShopPanel"));
+        ShopDialog.instance.Show();
+        Assert.True(Active("ShopPanel"));
     }
 
     [Fact]

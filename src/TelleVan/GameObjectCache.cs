@@ -153,8 +153,9 @@ namespace TelleVan
         public void SafeDestroy()
         {
             // Reading root creates one if none exists. Destroying it also destroys every sub-cache
-            // root and cached object beneath it, but the entries in _cachePool are kept.
+            // root and cached object beneath it, so their entries in _cachePool are dropped too.
             GameObject.Destroy(root);
+            _cachePool.Clear();
         }
 
         public GameObject Fetch(KeyType key)

@@ -237,6 +237,7 @@ namespace UnityEngine
 
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
     }
 
     public static class Random

@@ -36,6 +36,14 @@ namespace UnityEngine
             if (go && go.transform.parent == null) go.keep = true;
         }
 
+        // The first component of the type on an object active in the scene, else null.
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (var go in EngineHost.Live())
+                if (go.activeInHierarchy && go.GetComponent<T>() != null) return go.GetComponent<T>();
+            return null;
+        }
+
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return EngineHost.Instantiate(original, position, rotation);
@@ -82,7 +90,7 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        // The object itself always counts; inactive children are skipped.
+        // The object itself always counts; children not active in the hierarchy are skipped.
         public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>();
@@ -95,7 +103,7 @@ namespace UnityEngine
             foreach (var c in go.components)
                 if (c is T t) found.Add(t);
             foreach (var child in go.transform.children)
-                if (child.gameObject.activeSelf) Collect(child.gameObject, found);
+                if (child.gameObject.activeInHierarchy) Collect(child.gameObject, found);
         }
 
         public void SendMessage(string methodName, SendMessageOptions options)
