@@ -40,7 +40,10 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (var go in EngineHost.Live())
-                if (go.activeInHierarchy && go.GetComponent<T>() != null) return go.GetComponent<T>();
+            {
+                T found = go.activeInHierarchy ? go.GetComponent<T>() : null;
+                if (found != null) return found;
+            }
             return null;
         }
 
