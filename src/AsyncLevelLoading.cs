@@ -18,6 +18,5 @@ public class AsyncLevelLoading : MonoBehaviour
     }
     private void Update()
     {
-        int a = (int)Time.deltaTime;
     }
 }

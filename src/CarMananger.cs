@@ -243,8 +243,7 @@ public class CarMananger : MonoBehaviour {
     
 	public int CoolTime()
 		{
-			int SpanTime = GetTimeNowTimeStamp()- PlayerPrefs.GetInt("LastFreeGoldDay");
-			return SpanTime;
+			return GetTimeNowTimeStamp()- PlayerPrefs.GetInt("LastFreeGoldDay");
 		}
 	public int CurCoolSecond{
 		get{

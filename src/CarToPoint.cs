@@ -53,7 +53,7 @@ public class CarToPoint : MonoBehaviour
                 {
                     Debug.Log("Ustune eklendi: " + PlayerPrefs.GetString("PlayedLevel"));
                     string _oldLevels = PlayerPrefs.GetString("PlayedLevel");
-                    PlayerPrefs.SetString("PlayedLevel", _oldLevels + string.Empty + ToLevel.ToString() + ",");
+                    PlayerPrefs.SetString("PlayedLevel", _oldLevels + ToLevel.ToString() + ",");
                 }
             }
 

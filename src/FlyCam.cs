@@ -22,15 +22,9 @@ public class FlyCam : MonoBehaviour
 		{
 			// Distance is measured in this camera's local space and only decides when to switch
 			// targets.
-			Vector3 relativePoint = transform.InverseTransformPoint(new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, 
-				WaypointCam.waypoints[currentWaypoint].position.y,
-				WaypointCam.waypoints[currentWaypoint].position.z));
+			Vector3 relativePoint = transform.InverseTransformPoint(WaypointCam.waypoints[currentWaypoint].position);
 
-			Vector3 temp = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, 
-				WaypointCam.waypoints[currentWaypoint].position.y,
-				WaypointCam.waypoints[currentWaypoint].position.z);
-
-			Quaternion targetRot = Quaternion.LookRotation(temp - transform.position);
+			Quaternion targetRot = Quaternion.LookRotation(WaypointCam.waypoints[currentWaypoint].position - transform.position);
 			// Eases toward the target instead of snapping, so the path curves around each
 			// waypoint.
 			transform.rotation = Quaternion.Slerp(transform.rotation, targetRot, Time.deltaTime * rotateSpeed); //Turn to target

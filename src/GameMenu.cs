@@ -34,7 +34,7 @@ public class GameMenu : MonoBehaviour
         LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("hl39hq");
         if (PlayerPrefs.GetInt("Guide") == 0)//0 english 1 chines  2indo
         {
-            I2.Loc.LocalizationManager.CurrentLanguage = ""+" English";
+            I2.Loc.LocalizationManager.CurrentLanguage = " English";
         }
         LorroFenSdkManager.Instance.CurLorroFenSdk.Getmsg();
         CheckToShowAboutUs();

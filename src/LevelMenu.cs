@@ -66,7 +66,7 @@ public class LevelMenu : MonoBehaviour {
                     string[] arrayNumbers = playedLevel.Split(',');
                     foreach (var item in arrayNumbers)
                     {
-                        int itemLevelNumber = IntParseFast(item.ToString());
+                        int itemLevelNumber = IntParseFast(item);
                         if(itemLevelNumber == CurrentLevelCount)
                         {
                             this.gameObject.GetComponent<Image>().sprite = EnteredLevelSprite;

@@ -158,7 +158,7 @@ public class LevelMenuSystem : MonoBehaviour
         LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent(AlneNorAnalysisManager.UI.LEVELMENU_CLICKED);
         // The level number is parsed from the button label, so the label must be a plain integer.
         // Any other text makes int.Parse throw FormatException.
-        buttonLevel = int.Parse(b.GetComponentInChildren<Text>().text.ToString());
+        buttonLevel = int.Parse(b.GetComponentInChildren<Text>().text);
         // Each level's event is sent only once per install, because the prefs key doubles as the
         // event name and the sent flag. Labels outside 1 to 20 skip tracking but still go on to
         // load.

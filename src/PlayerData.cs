@@ -472,7 +472,6 @@ public class PlayerData : MonoBehaviour {
     public void RestartSignNum() 
     {
         _sumSignedNum = PlayerPrefs.GetInt("SignedNum", 0);
-        int QiandaoziShu = PlayerPrefs.GetInt("Signed", 0);
 
         if (_sumSignedNum>=7)
         {

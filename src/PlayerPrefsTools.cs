@@ -120,32 +120,28 @@ public class PlayerPrefsTools
     {
         get
         {
-            int result = PlayerPrefs.GetInt(PlayerPrefsNames.RemainingResurgenceTimes, PlayerData.DAY_RESURGENCE_TIMESA);
-            return result;
+            return PlayerPrefs.GetInt(PlayerPrefsNames.RemainingResurgenceTimes, PlayerData.DAY_RESURGENCE_TIMESA);
         }
     }
     public static int RemainingRewardsTimes
     {
         get
         {
-            int result = PlayerPrefs.GetInt(PlayerPrefsNames.RemainingRewardsTimes, PlayerData.DAY_REWARDS_TIMES);
-            return result;
+            return PlayerPrefs.GetInt(PlayerPrefsNames.RemainingRewardsTimes, PlayerData.DAY_REWARDS_TIMES);
         }
     }
     public static int RemainingDemoTimes
     {
         get
         {
-            int result = PlayerPrefs.GetInt(PlayerPrefsNames.RemainingDemoTimes, PlayerData.DAY_DEMO_TIMES);
-            return result;
+            return PlayerPrefs.GetInt(PlayerPrefsNames.RemainingDemoTimes, PlayerData.DAY_DEMO_TIMES);
         }
     }
     public static int RemainingFreeGoldTimes
     {
         get
         {
-            int result = PlayerPrefs.GetInt(PlayerPrefsNames.RemainingFreeGoldTimes, PlayerData.DAY_FREEGOLD_TIMES);
-            return result;
+            return PlayerPrefs.GetInt(PlayerPrefsNames.RemainingFreeGoldTimes, PlayerData.DAY_FREEGOLD_TIMES);
         }
     }
     public static int CoinsResurgenceTimes
@@ -159,16 +155,14 @@ public class PlayerPrefsTools
     {
         get
         {
-            int result = PlayerPrefs.GetInt(PlayerPrefsNames.RemainingAchievementTimes, PlayerData.DAY_ACHIEVEMENT_TIMES);
-            return result;
+            return PlayerPrefs.GetInt(PlayerPrefsNames.RemainingAchievementTimes, PlayerData.DAY_ACHIEVEMENT_TIMES);
         }
     }
     public static int RemainingSignedPanelTimes
     {
         get
         {
-            int result = PlayerPrefs.GetInt(PlayerPrefsNames.RemainingSignedPanelTimes, PlayerData.DAY_SIGNPANEL_TIMES);
-            return result;
+            return PlayerPrefs.GetInt(PlayerPrefsNames.RemainingSignedPanelTimes, PlayerData.DAY_SIGNPANEL_TIMES);
         }
     }
 

@@ -71,8 +71,7 @@ public class RotateTarget : MonoBehaviour
             else
             {
                 // Puts the object 3000 units below the origin when no Coin-tagged object is left.
-                Vector3 goal = new Vector3(0, -3000, 0);
-                transform.position = goal;//coin kalmadı-tüm coinleri bulduk geri çevirelim.
+                transform.position = new Vector3(0, -3000, 0);//coin kalmadı-tüm coinleri bulduk geri çevirelim.
             }
         
     }

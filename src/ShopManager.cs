@@ -44,24 +44,18 @@ public class ShopManager : MonoBehaviour
         //取出表中的数据
         for (int x = 1; x < rows.Length; x++)
         {
-            var cols = rows[x];
-            if (cols.Trim().Length == 0)
+            var row = rows[x];
+            if (row.Trim().Length == 0)
                 continue;
-            string[] col = cols.Split('\t');
+            string[] col = row.Split('\t');
             ShopInfo _shopinfo = new ShopInfo();
-            int _id = int.Parse(col[0]);
-            string _productId = col[1];
-            string _productname = col[2];
-            string _productInstructions = col[3];
-            float _price = float.Parse(col[4], CultureInfo.InvariantCulture);
-            int _coins = int.Parse(col[5]);
-            _shopinfo.id = _id;
-            _shopinfo.ProductId = _productId;
-            _shopinfo.ProductName = _productname;
-            _shopinfo.ProductInstructions = _productInstructions;
-            _shopinfo.Price = _price;
-            _shopinfo.Coins = _coins;
-            this.shopinfof.Add(_id, _shopinfo);
+            _shopinfo.id = int.Parse(col[0]);
+            _shopinfo.ProductId = col[1];
+            _shopinfo.ProductName = col[2];
+            _shopinfo.ProductInstructions = col[3];
+            _shopinfo.Price = float.Parse(col[4], CultureInfo.InvariantCulture);
+            _shopinfo.Coins = int.Parse(col[5]);
+            this.shopinfof.Add(_shopinfo.id, _shopinfo);
 
         }
     }
