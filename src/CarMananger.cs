@@ -53,7 +53,7 @@ public class CarMananger : MonoBehaviour {
 
 	private float nextTime = 1;
 
-	private int second=300;
+	private int second=PlayerPrefsNames.FreeGoldTimeInterval;
 
 	void Awake(){
 		LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("3eazfl");//统计事件名字。
@@ -175,7 +175,7 @@ public class CarMananger : MonoBehaviour {
 		if(index==3){
 			return;
 		}
-		if(PlayerPrefs.GetInt ("Car" + index.ToString())!=3&&PlayerPrefs.GetInt ("Car" + (index-1).ToString())==3&&PlayerPrefs.GetInt("UseCarCount",3)>0){//判断是否获得最了最大的额车辆来显示使用此按钮。
+		if(PlayerPrefs.GetInt ("Car" + index.ToString())!=3&&PlayerPrefs.GetInt ("Car" + (index-1).ToString())==3&&PlayerPrefs.GetInt("UseCarCount",PlayerData.DAY_DEMO_TIMES)>0){//判断是否获得最了最大的额车辆来显示使用此按钮。
 			UseButton.gameObject.SetActive(true);
 			
 			Lock.SetActive(true);
@@ -229,7 +229,7 @@ public class CarMananger : MonoBehaviour {
 
 	public void UseCarBtnClick(){//使用按钮
 		LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("msfhcz");
-		if(PlayerPrefs.GetInt("UseCarCount",3)>0){
+		if(PlayerPrefs.GetInt("UseCarCount",PlayerData.DAY_DEMO_TIMES)>0){
 			LorroFenAdManager.Instance.PlayLorroFenVideo(1,LorroFenSdk.PAGE_MAIN,delegate (int onFinish){
 				LorroFenSdkManager.Instance.CurLorroFenSdk.TrackEvent("y01mlg");
 				PlayerData.Instace.DemoSuccess();
@@ -247,7 +247,7 @@ public class CarMananger : MonoBehaviour {
 		}
 	public int CurCoolSecond{
 		get{
-			return Mathf.Clamp(300-CoolTime(),0,300);
+			return Mathf.Clamp(PlayerPrefsNames.FreeGoldTimeInterval-CoolTime(),0,PlayerPrefsNames.FreeGoldTimeInterval);
 		}
 	}
 	public static int ConvertDateTimeToTimeStamp(DateTime time)

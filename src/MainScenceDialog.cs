@@ -37,7 +37,7 @@ public class MainScenceDialog : MonoBehaviour
         {
             print("................................");
             PlayerPrefs.SetInt("FirstRun", 2);
-            PlayerPrefs.SetInt("MyCoins", 200);
+            PlayerPrefs.SetInt("MyCoins", PlayerData.PlayerCoins);
             PlayerPrefs.SetInt("Car0", 3);
             PlayerPrefs.SetInt("Car1", 0);
             PlayerPrefs.SetInt("Car2", 0);

@@ -230,7 +230,7 @@ public class PlayerData : MonoBehaviour {
     }
     public int CoinsNeedResurgence()
     {
-        return 100 +( PlayerPrefs.GetInt("CoinsResurgenceTimes") * 100);
+        return PlayerPrefsNames.CoinsResurgenceStart +( PlayerPrefs.GetInt("CoinsResurgenceTimes") * PlayerPrefsNames.CoinsResurgenceRate);
     }
     public bool CanFreeGold
     {
@@ -273,7 +273,7 @@ public class PlayerData : MonoBehaviour {
         {
 
             PlayerPrefs.SetInt("WatchCount", DAY_REWARDS_TIMES);
-            PlayerPrefs.SetInt("UseCarCount", 3);
+            PlayerPrefs.SetInt("UseCarCount", DAY_DEMO_TIMES);
 
             PlayerPrefs.SetInt("IsHaveCount", 0);
             PlayerPrefs.SetInt("IsHaveDraw", 0);
@@ -362,7 +362,7 @@ public class PlayerData : MonoBehaviour {
 	
 	public void DemoSuccess()
 	{
-		int count = PlayerPrefs.GetInt("UseCarCount",3);
+		int count = PlayerPrefs.GetInt("UseCarCount",DAY_DEMO_TIMES);
 		count = count-1;
 		PlayerPrefs.SetInt("UseCarCount",count);
 		PlayerPrefs.Save();
