@@ -24,13 +24,13 @@ public class Adzone : MonoBehaviour
 			AdmobControl.ShowInsterstitial();
 		}
 	}
-	private bool flag = true;
-	private bool flag_2=true;
+	private bool countStartEntry = true;
+	private bool countOtherEntry=true;
 	public bool StartPoint;
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (flag == true) {
+		if (countStartEntry == true) {
 			if(StartPoint==true){
 				if (!PlayerPrefs.HasKey ("StartAdCount")) {
 					PlayerPrefs.SetInt ("StartAdCount", 0);
@@ -42,9 +42,9 @@ public class Adzone : MonoBehaviour
 				PlayerPrefs.SetInt ("StartAdCount",PlayerPrefs.GetInt ("StartAdCount") +1);
 			}
 
-			flag = false;
+			countStartEntry = false;
 		}
-		if (flag_2 == true) {
+		if (countOtherEntry == true) {
 			if(StartPoint==false){
 				if (!PlayerPrefs.HasKey ("StartAdCount_2")) {
 					PlayerPrefs.SetInt ("StartAdCount_2", 0);
@@ -56,7 +56,7 @@ public class Adzone : MonoBehaviour
 				PlayerPrefs.SetInt ("StartAdCount_2",PlayerPrefs.GetInt ("StartAdCount_2") +1);
 			}
 
-			flag_2 = false;
+			countOtherEntry = false;
 		}
 	}
 }

@@ -116,10 +116,10 @@ public class CarMananger : MonoBehaviour {
 		}
 
 		if(CurCoolSecond>0){
-			Timer1 ();
+			CoolDownTimer ();
 		}
 	}
-	void Timer1(){
+	void CoolDownTimer(){
 		if(nextTime <= Time.time)
 		{
 			

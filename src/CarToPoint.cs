@@ -466,9 +466,9 @@ public class CarToPoint : MonoBehaviour
         Car[CarMananger.Instance.index].transform.position = ResurgenceDate.Instance.ResurrectionPosition;
         Car[CarMananger.Instance.index].transform.rotation = ResurgenceDate.Instance.ResurrectionRotation;
 
-        Rigidbody _carRigiobody = Car[CarMananger.Instance.index].GetComponent<Rigidbody>();
-        _carRigiobody.velocity = Vector3.zero;
-        _carRigiobody.angularVelocity = Vector3.zero;
+        Rigidbody _carRigidbody = Car[CarMananger.Instance.index].GetComponent<Rigidbody>();
+        _carRigidbody.velocity = Vector3.zero;
+        _carRigidbody.angularVelocity = Vector3.zero;
         StartCoroutine(WaitToActiveCar(0.1f));
         PlayerData.Instace.ResurgenceSuccess();
     }

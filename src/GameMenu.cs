@@ -9,7 +9,7 @@ public class GameMenu : MonoBehaviour
     public Button _btnExit;
     public GameObject _aboutUsPanel;
 
-    private float _intertalTime = 0;
+    private float _intervalTime = 0;
     private bool _canCount = false;
 
     void Awake()
@@ -57,11 +57,11 @@ public class GameMenu : MonoBehaviour
     }
     public void ExitGame()
     {
-        if (_intertalTime == 0)
+        if (_intervalTime == 0)
         {
             _canCount = true;
         }
-        else if (_intertalTime < IntervalTime)
+        else if (_intervalTime < IntervalTime)
         {
             if (PlayerPrefs.GetInt("NoAds") == 0)
             {
@@ -75,7 +75,7 @@ public class GameMenu : MonoBehaviour
             }
 
             _canCount = false;
-            _intertalTime = 0;
+            _intervalTime = 0;
         }
 
     }
@@ -84,11 +84,11 @@ public class GameMenu : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (_intertalTime == 0)
+            if (_intervalTime == 0)
             {
                 _canCount = true;
             }
-            else if (_intertalTime < IntervalTime)
+            else if (_intervalTime < IntervalTime)
             {
                 if (PlayerPrefs.GetInt("NoAds") == 0)
                 {
@@ -100,17 +100,17 @@ public class GameMenu : MonoBehaviour
                 }
 
                 _canCount = false;
-                _intertalTime = 0;
+                _intervalTime = 0;
             }
         }
         if (_canCount)
         {
-            _intertalTime += Time.deltaTime;
+            _intervalTime += Time.deltaTime;
         }
-        if (_intertalTime > IntervalTime)
+        if (_intervalTime > IntervalTime)
         {
             _canCount = false;
-            _intertalTime = 0;
+            _intervalTime = 0;
         }
     }
 

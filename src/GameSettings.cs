@@ -48,18 +48,18 @@ public class GameSettings : MonoBehaviour
 
         // Draws random checkpoint indices until gameCoinCount distinct ones are kept, or every
         // checkpoint when there are fewer.
-        List<int> temp = new List<int>();
-        while (temp.Count < gameCoinCount && temp.Count < checkPoints.Length)
+        List<int> checkPointIndices = new List<int>();
+        while (checkPointIndices.Count < gameCoinCount && checkPointIndices.Count < checkPoints.Length)
         {
-            int tempRandom = Random.Range(0, checkPoints.Length);
-            if (!temp.Contains(tempRandom))
+            int randomIndex = Random.Range(0, checkPoints.Length);
+            if (!checkPointIndices.Contains(randomIndex))
             {
-                temp.Add(tempRandom);
+                checkPointIndices.Add(randomIndex);
             }
         }
-        for (int i = 0; i < temp.Count; i++)
+        for (int i = 0; i < checkPointIndices.Count; i++)
         {
-            Instantiate(coin, checkPoints[temp[i]].transform.position, checkPoints[temp[i]].transform.rotation);
+            Instantiate(coin, checkPoints[checkPointIndices[i]].transform.position, checkPoints[checkPointIndices[i]].transform.rotation);
         }
     }
 

@@ -48,7 +48,7 @@ public class LevelMenuSystem : MonoBehaviour
     /// Seconds since the first back press while _canCount is true. A value of 0 means no press is
     /// pending.
     /// </summary>
-    float _intertalTime = 0;
+    float _intervalTime = 0;
     bool _canCount = false;
     private const float IntervalTime = 5f;
     
@@ -111,11 +111,11 @@ public class LevelMenuSystem : MonoBehaviour
         {
             // The counter is added after this check, so one frame's press cannot count as both the
             // first and the second.
-            if (_intertalTime == 0)
+            if (_intervalTime == 0)
             {
                 _canCount = true;
             }
-            else if (_intertalTime < IntervalTime)
+            else if (_intervalTime < IntervalTime)
             {
                 if (PlayerPrefs.GetInt("NoAds") == 0)
                 {
@@ -127,20 +127,20 @@ public class LevelMenuSystem : MonoBehaviour
                 }
 
                 _canCount = false;
-                _intertalTime = 0;
+                _intervalTime = 0;
             }
         }
 
         if (_canCount == true)
         {
-            _intertalTime += Time.deltaTime;
+            _intervalTime += Time.deltaTime;
         }
 
         // The window expires after IntervalTime and clears the pending press.
-        if (_intertalTime > IntervalTime)
+        if (_intervalTime > IntervalTime)
         {
             _canCount = false;
-            _intertalTime = 0;
+            _intervalTime = 0;
         }
 
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LorroFenAdManager : MonoBehaviour
 {
-	static LorroFenAdManager _instace = null;
+	static LorroFenAdManager _instance = null;
 	static readonly object _lock = new object ();
 
 	public static LorroFenAdManager Instance
@@ -14,14 +14,14 @@ public class LorroFenAdManager : MonoBehaviour
 		{					
 			// Created on first access and kept across scene loads. Unity's == treats a destroyed
 			// component as null, so a destroyed instance is replaced here.
-			if (_instace == null) {
+			if (_instance == null) {
 				lock (_lock) {				
 					GameObject go = new GameObject ("(SingleTon)LorroFenAdManager");
-					_instace = go.AddComponent <LorroFenAdManager>();
+					_instance = go.AddComponent <LorroFenAdManager>();
 					DontDestroyOnLoad (go);
 				}
 			}
-			return _instace;
+			return _instance;
 		}		
 	}
 

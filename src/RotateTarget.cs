@@ -14,7 +14,7 @@ public class RotateTarget : MonoBehaviour
     /// <summary>
     /// Holds the nearest coin found in the current frame's search.
     /// </summary>
-    GameObject temp;//target nesnesi oyden silinince kırılma olmaması için tutlacak.
+    GameObject nearestCoin;//target nesnesi oyden silinince kırılma olmaması için tutlacak.
     /**************************************************/
     // Use this for initialization
     void Start()
@@ -40,7 +40,7 @@ public class RotateTarget : MonoBehaviour
                         if (minDistance > distance)
                         {
                             minDistance = distance;
-                            temp = go;
+                            nearestCoin = go;
                         }
                     }
 
@@ -50,7 +50,7 @@ public class RotateTarget : MonoBehaviour
             float step;
             Vector3 direction;
             //1. find target direction (& store it!)
-            targetDir = temp.transform.position - transform.position;
+            targetDir = nearestCoin.transform.position - transform.position;
 
             //2. angle that we should switch this frame
             step = speed * Time.deltaTime;
