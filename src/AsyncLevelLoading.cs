@@ -16,7 +16,4 @@ public class AsyncLevelLoading : MonoBehaviour
         yield return new WaitForSeconds(1);
         
     }
-    private void Update()
-    {
-    }
 }
